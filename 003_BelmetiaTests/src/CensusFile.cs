@@ -2,6 +2,10 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Text;
+using Belmetia.Core.Abstract;
+using Belmetia.Core.Parsers;
+using Belmetia.UI.Models;
 
 namespace Belmetia.Tests
 {
@@ -54,16 +58,30 @@ namespace Belmetia.Tests
         }
 
         /// <summary>
-        /// Writes the header, the detail lines and the footer, with the given managed count, and
-        /// the extra lines after them (such as a @PEH line). Returns the file's path.
+        /// Writes the header line (HeaderFields, the number of detail lines and the v1.0 tag,
+        /// unless the fields after "@DEB;" are given), the detail lines, the same line as footer,
+        /// then the extra lines (such as a @PEH line), in UTF-8 with its byte order mark. Returns
+        /// the file's path.
         /// </summary>
-        internal static string Write(IList<string> details, int? managedCount = null, params string[] extraLines)
+        internal static string Write(IList<string> details, string header = null, params string[] extraLines)
         {
-            string tail = HeaderFields + ";" + (managedCount ?? details.Count) + ";BELMETIA+;v1.0";
+            header = header ?? HeaderFields + ";" + details.Count + ";BELMETIA+;v1.0";
             string path = Path.Combine(Path.GetTempPath(), "belmetia-" + Guid.NewGuid().ToString("N"), "recensement.txt");
             Directory.CreateDirectory(Path.GetDirectoryName(path));
-            File.WriteAllLines(path, new[] { "@DEB;" + tail }.Concat(details).Concat(new[] { "@FIN;" + tail }).Concat(extraLines));
+            File.WriteAllLines(path, new[] { "@DEB;" + header }.Concat(details).Concat(new[] { "@FIN;" + header }).Concat(extraLines), new UTF8Encoding(true));
             return path;
+        }
+
+        /// <summary>
+        /// Writes a file and loads it as LoadFileViewModel and MainViewModel do: the list of line
+        /// identifiers is cleared, the file parsed and its data converted to the models.
+        /// </summary>
+        internal static FileDataModel Load(IList<string> details, string header = null)
+        {
+            FileDetailModel.lineIdList.Clear();
+            Parser parser = new CSVParser(Write(details, header));
+            parser.Parse();
+            return parser.OutputData;
         }
     }
 }

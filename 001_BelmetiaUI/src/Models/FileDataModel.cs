@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
 using Belmetia.Core.Base;
-using Belmetia.Core.BLL;
 using Belmetia.Core.Entities;
 
 namespace Belmetia.UI.Models

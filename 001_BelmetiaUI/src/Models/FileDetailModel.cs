@@ -2345,7 +2345,7 @@ namespace Belmetia.UI.Models
                     {
                         erreursError.Append("Quand le pays de rattachement est la France, la ville étrangère de rattachement doit être vide.\n");
                     }
-                    PropertyChangedManager(ref HomeForeignCityCountryRequirement, new List<String> { "ManagedHomeAddressForeignCity", "managedHomeAddressCountry" }, columnName);
+                    PropertyChangedManager(ref HomeForeignCityCountryRequirement, new List<String> { "ManagedHomeAddressForeignCity", "ManagedHomeAddressCountry" }, columnName);
                 }
 
                 #endregion

@@ -2,7 +2,6 @@ using System;
 using System.ComponentModel;
 using System.IO;
 using Belmetia.Core.Base;
-using Belmetia.Core.RuleEngine;
 
 namespace Belmetia.UI.Models
 {

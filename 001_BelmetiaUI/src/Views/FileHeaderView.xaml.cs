@@ -4,6 +4,7 @@ using System.Collections.Generic;
 using System.Windows.Controls;
 using System.Windows;
 using Belmetia.Core;
+using Dictionnaries = Belmetia.Core.Dictionnaries;
 using Belmetia.Core.Base;
 using Belmetia.UI.ViewModels;
 using Belmetia.UI.UserControls;
