@@ -137,7 +137,8 @@ namespace Belmetia.UI.Views
             combobox.IsHitTestVisible = true;
             combobox.BorderThickness = new Thickness(1, 1, 1, 1);
 
-            // Needs the template applied; otherwise the lookup gives null and Focus throws.
+            // A box that has never been shown has no template yet: it is applied before the lookup.
+            combobox.ApplyTemplate();
             var textBox = combobox.Template.FindName("PART_EditableTextBox", combobox) as TextBox;
             textBox.Focus();
             ButtonPressed = true;
