@@ -279,7 +279,7 @@ namespace Belmetia.UI.ViewModels
             }
             Parser parser = new CSVParser(((MainViewModel)ParentViewModel).LoadFileViewModel.Model.FileFullPath);
             parser.UpdateFile((BelmetiaData)((MainViewModel)ParentViewModel).FileDataModel);
-            ((MainViewModel)ParentViewModel).FileHeaderViewModel.Model.ManagedCount=(short.Parse(((MainViewModel)ParentViewModel).FileHeaderViewModel.Model.ManagedCount)-1).ToString();
+            ((MainViewModel)ParentViewModel).RemoveDetail(fileDetailModel);
             // Line numbers and row IDs have changed, so the groups are rebuilt.
             DetectDuplicates();   
             ReproducePreviousOrder();

@@ -525,14 +525,13 @@ namespace Belmetia.UI.ViewModels
         internal ConcurrentBag<BasePaginatedModel> GetListCopy()
         {
             Console.WriteLine("Active" + Active);
-            // This reads GetType from the view models. FileDetailErrorsViewModel must therefore
-            // exist, and FileDetailListViewModel too when Active is not the error page type. Any
-            // other active page yields an empty bag, which gives navigation nothing to walk.
+            // FileDetailErrorsViewModel must exist. Any other active page, the duplicates
+            // included, yields an empty bag, which gives navigation nothing to walk.
             if (Active == FileDetailErrorsViewModel.GetType())
             {
                 return FileDetailErrorsViewModel.GetListCopy();
             }
-            else if (Active == FileDetailListViewModel.GetType())
+            else if (Active == typeof(FileDetailListViewModel))
             {
                 return FileDetailListViewModel.GetListCopy();
             }
@@ -782,6 +781,7 @@ namespace Belmetia.UI.ViewModels
                         OpenWindow.Show();
                 }
             }
+            UpdateAfterShow();
         }
         /// <summary>
         /// Remove a model from all inheriting viewModel when we need to delete a FileDetail

@@ -14,6 +14,8 @@ namespace Belmetia.Core.Base
 
         private int currentPage = 1;
 
+        private ConcurrentBag<BasePaginatedModel> rowList;
+
         protected BasePaginatedViewModel(BaseModel model, BaseViewModel owner, ConcurrentBag<BasePaginatedModel> rowList)
             : base(model, owner)
         {
@@ -21,9 +23,17 @@ namespace Belmetia.Core.Base
         }
 
         /// <summary>
-        /// Every row of the list.
+        /// Every row of the list; a new list tells the view of its pages.
         /// </summary>
-        public ConcurrentBag<BasePaginatedModel> RowList { get; set; }
+        public ConcurrentBag<BasePaginatedModel> RowList
+        {
+            get { return rowList; }
+            set
+            {
+                rowList = value;
+                Refresh();
+            }
+        }
 
         public int PageCount
         {

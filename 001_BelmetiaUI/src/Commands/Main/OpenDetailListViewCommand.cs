@@ -14,7 +14,7 @@ namespace Belmetia.UI.Commands.Main
 
         public override bool CanExecute(object parameter)
         {
-            return ViewModel.ReadOnlyModel != null;
+            return ViewModel.FileDetailErrorsViewModel != null;
         }
 
         public override void Execute(object parameter)
