@@ -279,10 +279,9 @@ namespace Belmetia.UI.ViewModels
             }
             Parser parser = new CSVParser(((MainViewModel)ParentViewModel).LoadFileViewModel.Model.FileFullPath);
             parser.UpdateFile((BelmetiaData)((MainViewModel)ParentViewModel).FileDataModel);
+            // Line numbers and row IDs have changed: RemoveDetail rebuilds the groups through
+            // UpdateDuplicates, and updates the other screens.
             ((MainViewModel)ParentViewModel).RemoveDetail(fileDetailModel);
-            // Line numbers and row IDs have changed, so the groups are rebuilt.
-            DetectDuplicates();   
-            ReproducePreviousOrder();
         }
 
         public void UpdateDuplicates(FileDetailModel model)

@@ -525,9 +525,9 @@ namespace Belmetia.UI.ViewModels
         internal ConcurrentBag<BasePaginatedModel> GetListCopy()
         {
             Console.WriteLine("Active" + Active);
-            // FileDetailErrorsViewModel must exist. Any other active page, the duplicates
-            // included, yields an empty bag, which gives navigation nothing to walk.
-            if (Active == FileDetailErrorsViewModel.GetType())
+            // Any other active page, the duplicates included, yields an empty bag, which gives
+            // navigation nothing to walk.
+            if (Active == typeof(FileDetailErrorsViewModel))
             {
                 return FileDetailErrorsViewModel.GetListCopy();
             }
