@@ -16,7 +16,7 @@ namespace Belmetia.Core.Extensions
 
             if (attributes.Length == 0)
             {
-                return input.ToString();
+                return input.Name;
             }
             else
             {

@@ -78,7 +78,7 @@ namespace Belmetia.Core.Parsers
                             }
                             else if (fields.Length == 14)
                             {
-                                if (fields[12] != "BELMETIA+" && (fields[13] != "v1.0" && fields[13] == "v2.0" || fields[13] != "V1.0" && fields[13] == "V2.0"))
+                                if (fields[12] != "BELMETIA+" || (fields[13] != "v1.0" && fields[13] != "V1.0" && fields[13] != "v2.0" && fields[13] != "V2.0"))
                                 {
                                     IsValid = false;
                                     innerException = addException(innerException, ValidationExceptionType.RG_PEH_STR_009);
@@ -195,7 +195,7 @@ namespace Belmetia.Core.Parsers
                             {
                                 if (fields.Length == 14)
 
-                                    if (fields[12] != "BELMETIA+" && (fields[13] != "v1.0" || fields[13] != "V1.0"))
+                                    if (fields[12] != "BELMETIA+" || (fields[13] != "v1.0" && fields[13] != "V1.0"))
                                     {
                                         IsValid = false;
                                         innerException = addException(innerException, ValidationExceptionType.RG_PEH_STR_010);
@@ -219,7 +219,7 @@ namespace Belmetia.Core.Parsers
                                 if (fields.Length == 14)
                                 {
 
-                                    if (fields[12] != "BELMETIA+" && (fields[13] != "v2.0" || fields[13] != "V2.0"))
+                                    if (fields[12] != "BELMETIA+" || (fields[13] != "v2.0" && fields[13] != "V2.0"))
                                     {
                                         IsValid = false;
                                         innerException = addException(innerException, ValidationExceptionType.RG_PEH_STR_010);
