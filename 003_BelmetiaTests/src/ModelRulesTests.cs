@@ -32,6 +32,20 @@ namespace Belmetia.Tests
             Assert.Equal(message, model[property]);
         }
 
+        [Theory]
+        [InlineData("CensusCounty", null, "Le département de recensement n'a pas pu être identifié")]
+        [InlineData("ZipCode", null, "Le code postal de la commune de recensement n'a pas pu être identifié")]
+        [InlineData("CensusTown", null, "La commune de recensement n'a pas pu être identifié")]
+        [InlineData("ManagedCount", "40000", "Le champ \"nombre d'administrés\" ne correspond pas au nombre de lignes. 1 adminitrés dans le fichier")]
+        public void AnEmptiedOrUnreadableHeaderFieldIsReported(string property, string value, string message)
+        {
+            FileHeaderModel model = CensusFile.Load(new[] { CensusFile.Detail("00000001") }).FileHeaderModel;
+
+            typeof(FileHeaderModel).GetProperty(property).SetValue(model, value);
+
+            Assert.Contains(message, model[""]);
+        }
+
         [Fact]
         public void ALoadedLineThatBreaksNoRuleHasNoError()
         {
@@ -56,6 +70,19 @@ namespace Belmetia.Tests
 
             Assert.Contains(message, line[property]);
             Assert.Equal(blocking, line.HasBlockingErrors);
+        }
+
+        [Theory]
+        [InlineData("ManagedHomeAddressTown", "Les champs Code Postal (Rattachement) et Commune (Rattachement) sont incohérents")]
+        [InlineData("ManagedHomeAddressCity", "Les champs Code Postal (Rattachement) et Commune (Rattachement) sont incohérents")]
+        [InlineData("ManagedCountyOfBirth", "Le département de naissance et la commune de naissance ne sont pas cohérents.")]
+        public void AnEmptiedFieldOfALineIsReported(string property, string message)
+        {
+            FileDetailModel line = CensusFile.Load(new[] { CensusFile.Detail("00000001") }).FileDetailModelList[0];
+
+            typeof(FileDetailModel).GetProperty(property).SetValue(line, null);
+
+            Assert.Contains(message, line[""]);
         }
     }
 }

@@ -72,15 +72,19 @@ namespace Belmetia.Tests
             {
                 CensusFile.Detail("00000001", (3, "LEFÈVRE")),
                 CensusFile.Detail("00000002", (3, "LEFEVRE")),
-                CensusFile.Detail("00000003", (3, "LEFEVRE"), (4, "Pierre"))
+                CensusFile.Detail("00000003", (3, "LEFEVRE"), (4, "Pierre")),
+                CensusFile.Detail("00000004", (3, "Lefevre"))
             });
             FileDuplicatesViewModel duplicates = new FileDuplicatesViewModel(data, new MainViewModel());
 
-            Assert.Equal(new[] { "00000001", "00000002" }, duplicates.ViewList.Select(row => row.LineNumber));
-            Assert.Equal("00000002", ((FileDuplicateModel)duplicates.ViewList[0]).DuplicateLineNumbers);
+            Assert.Equal(new[] { "00000001", "00000002", "00000004" }, duplicates.ViewList.Select(row => row.LineNumber));
+            Assert.Equal("00000002,00000004", ((FileDuplicateModel)duplicates.ViewList[0]).DuplicateLineNumbers);
+
+            duplicates.ReverseOrder();
+            duplicates.MarkAsExcludedCommand.Execute(duplicates.ViewList[0]);
+            Assert.Equal(new[] { "00000002", "00000001" }, duplicates.ViewList.Select(row => row.LineNumber));
 
             duplicates.MarkAsExcludedCommand.Execute(duplicates.ViewList[0]);
-
             Assert.False(duplicates.HasDuplicates);
         }
 
@@ -91,15 +95,25 @@ namespace Belmetia.Tests
             {
                 CensusFile.Detail("00000001"),
                 CensusFile.Detail("00000002", (2, "2")),
-                CensusFile.Detail("00000003")
+                CensusFile.Detail("00000003"),
+                CensusFile.Detail("00000004", (56, "0")),
+                CensusFile.Detail("00000005", (2, "2"), (56, "0"))
             });
             FileDetailListViewModel list = new FileDetailListViewModel(data, new MainViewModel());
 
             list.UnsetCensusMode();
             list.Filter();
 
-            Assert.Equal(new[] { "00000002" }, list.ViewList.Select(row => row.LineNumber));
-            Assert.Equal(1, list.ManagedCount);
+            Assert.Equal(new[] { "00000002", "00000005" }, list.ViewList.Select(row => row.LineNumber));
+            Assert.Equal(2, list.ManagedCount);
+
+            list.SetExemption();
+            list.SetConvention();
+            list.Filter();
+            Assert.Equal(new[] { "00000005" }, list.ViewList.Select(row => row.LineNumber));
+
+            list.UpdateList(data.FileDetailModelList[0]);
+            Assert.Equal(new[] { "00000005" }, list.ViewList.Select(row => row.LineNumber));
         }
 
         [Fact]

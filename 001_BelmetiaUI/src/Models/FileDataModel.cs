@@ -60,7 +60,7 @@ namespace Belmetia.UI.Models
             get { return version; }
             set {
                 version = value;
-                OnPropertyChanged("Version");
+                OnPropertyChanged("VersionNumber");
             }
         }
         public string FileType {

@@ -1196,7 +1196,7 @@ namespace Belmetia.UI.Models
         /// <summary>
         /// Both values empty counts as consistent. The town's district code and the county's id are
         /// looked up, and the pair matches when townCountyToID maps that district to that county. A
-        /// town or county missing from the lookups gives false.
+        /// town or county missing from the lookups, or empty while the other is filled, gives false.
         /// </summary>
         private bool TownCountyMatches(string valueTown, string valueCounty)
         {
@@ -1207,7 +1207,7 @@ namespace Belmetia.UI.Models
                 return true;
             }
 
-            if (City.INSEEToDistrictCode.ContainsKey(valueTown) && County.countyINSEEtoID.ContainsKey(valueCounty))
+            if (valueTown != null && valueCounty != null && City.INSEEToDistrictCode.ContainsKey(valueTown) && County.countyINSEEtoID.ContainsKey(valueCounty))
             {
                 var idArrondissement = City.INSEEToDistrictCode[valueTown];
                 var idCounty = County.countyINSEEtoID[valueCounty];
@@ -1639,7 +1639,7 @@ namespace Belmetia.UI.Models
 
                     // When the modality is not "3", only "99999" is refused here; this rule does
                     // not report an empty home town.
-                    if ((modCensus != "3") && (communeRatt.Equals("99999")) && (columnName != "CensusModality"))
+                    if ((modCensus != "3") && (communeRatt == "99999") && (columnName != "CensusModality"))
                     {
                         erreursError.Append("Le champ Commune (rattachement) est obligatoire \n");
                     }
@@ -1740,10 +1740,10 @@ namespace Belmetia.UI.Models
                         erreursError.Append(testerSiCodePostalCorrespondCommune("ManagedHomeAddressCity", "ManagedHomeAddressTown"));
                         string value = (string)this.GetType().GetProperty("ManagedHomeAddressCity").GetValue(this, null);
 
-                        // Codes of two characters or fewer, as well as "00000" and "99999", skip
-                        // the county comparison. Substring(0, 3) below needs at least three
-                        // characters.
-                        if (value.Count() > 2 && !value.Equals("00000") && !value.Equals("99999"))
+                        // An empty code, codes of two characters or fewer, as well as "00000" and
+                        // "99999", skip the county comparison. Substring(0, 3) below needs at
+                        // least three characters.
+                        if (value?.Count() > 2 && !value.Equals("00000") && !value.Equals("99999"))
                         {
                             var departementCensusCode = FileHeaderModel.CountyCensus;
 

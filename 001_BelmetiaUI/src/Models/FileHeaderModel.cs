@@ -281,18 +281,17 @@ namespace Belmetia.UI.Models
                 }
 
                 if (string.IsNullOrEmpty(columnName) || columnName == "CensusCounty") {
-                    if (!County.IdToCounty.ContainsKey(censusCounty))
+                    if (censusCounty == null || !County.IdToCounty.ContainsKey(censusCounty))
                         error.Append("Le département de recensement n'a pas pu être identifié\n");
                 }
 
                 if (string.IsNullOrEmpty(columnName) || columnName == "ZipCode") {
-                    // zipCode must be non-null here, since ToString on null throws.
-                    if (!ZipCodes.ZipCodeToTown.ContainsKey(zipCode.ToString()))
+                    if (zipCode == null || !ZipCodes.ZipCodeToTown.ContainsKey(zipCode.ToString()))
                         error.Append("Le code postal de la commune de recensement n'a pas pu être identifié\n");
                 }
 
                 if (string.IsNullOrEmpty(columnName) || columnName == "CensusTown") {
-                    if (!City.INSEEActiveToTown.ContainsKey(censusTown))
+                    if (censusTown == null || !City.INSEEActiveToTown.ContainsKey(censusTown))
                         error.Append("La commune de recensement n'a pas pu être identifié\n");
                 }
 
@@ -300,19 +299,20 @@ namespace Belmetia.UI.Models
                     if (!string.IsNullOrEmpty(ManagedCount))
                     {//Note : Il s'agit en principe de la première ligne d'administré mais comme elle corresponde à un doublon, on considère la seconde
                         // Re-reads the whole file each time this column is validated. The file
-                        // needs at least one line of 4 or more characters.
+                        // needs at least one line.
                         string[] lineList = File.ReadAllLines(fileFullPath);
                         // Example: 12 lines with a normal last line gives an expected count of 10.
                         int managedCountNo = lineList.Length - 2; //On retire la première ligne (commençant par "@PEH") et celle à afficher
                         string lastLine = lineList[lineList.Length - 1];
-                        if (lastLine.Substring(0, 4) == "@PEH")
+                        if (lastLine.StartsWith("@PEH"))
                         { //Cas ou il y a un écart de 3 entre managedCount et le nombre de ligne réel (doublon)
                             // Example: 12 lines whose last line starts with "@PEH" gives 9.
                             managedCountNo = lineList.Length - 3;
                         }
                         // ManagedCount has only Required, so a non-numeric value or one above
-                        // 32767 makes short.Parse throw.
-                        if (!(short.Parse(ManagedCount) == managedCountNo))
+                        // 32767 is reported as not matching.
+                        short managedCount;
+                        if (!(short.TryParse(ManagedCount, out managedCount) && managedCount == managedCountNo))
                             error.Append(String.Format("Le champ \"nombre d'administrés\" ne correspond pas au nombre de lignes. {0} adminitrés dans le fichier\n", managedCountNo));
                     }
                 }
@@ -321,7 +321,7 @@ namespace Belmetia.UI.Models
                     string[] lineList = File.ReadAllLines(fileFullPath);
                     string firstLine = lineList[0];
                     string lastLine = lineList[lineList.Length - 1];
-                    if (lastLine.Substring(0, 4) == "@PEH")
+                    if (lastLine.StartsWith("@PEH"))
                     {
                         // Same trailing "@PEH" rule as the count check: the footer is then the
                         // line before it.
@@ -352,10 +352,9 @@ namespace Belmetia.UI.Models
                 if (string.IsNullOrEmpty(columnName) || columnName == "CensusTown" || columnName == "CensusCounty") {
                     if (!string.IsNullOrEmpty(censusCounty))
                     {
-                        // censusTown must be non-null here. A town or county missing from the
-                        // lookups raises no error here, because the earlier checks already report
-                        // it.
-                        if (censusTown.Length >= 3)
+                        // A town or county missing from the lookups raises no error here,
+                        // because the earlier checks already report it.
+                        if (censusTown?.Length >= 3)
                         {
                             if (City.INSEEToDistrictCode.ContainsKey(censusTown) && County.countyINSEEtoID.ContainsKey(censusCounty))
                             {

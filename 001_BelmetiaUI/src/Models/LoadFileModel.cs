@@ -59,8 +59,7 @@ namespace Belmetia.UI.Models
                     if (string.IsNullOrWhiteSpace(FileFullPath))
                         return "Le nom du fichier ne peut pas être vide.";
                     // The comparison ignores case, so "DATA.TXT" and "x.Xml" are accepted.
-                    // Path.GetExtension throws on characters that are invalid in a path.
-                    if(!Path.GetExtension(FileFullPath).Equals(".txt", StringComparison.OrdinalIgnoreCase) && !Path.GetExtension(FileFullPath).Equals(".xml", StringComparison.OrdinalIgnoreCase))
+                    if(!FileFullPath.EndsWith(".txt", StringComparison.OrdinalIgnoreCase) && !FileFullPath.EndsWith(".xml", StringComparison.OrdinalIgnoreCase))
                     {
                         return "Veuillez importer un fichier texte ou XML";
                     }

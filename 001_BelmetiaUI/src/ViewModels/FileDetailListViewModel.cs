@@ -241,11 +241,11 @@ namespace Belmetia.UI.ViewModels
         {
             var fileDetailModel = Model.FileDetailModelList.Single(x => x.LineIdentifier == model.LineNumber);
             // When both the convention and exemption checks are on, matching either set is enough,
-            // and the census mode is not tested. For example, exemption "0" with convention ""
-            // passes whatever its census mode.
+            // provided the census mode is kept. For example, exemption "0" with convention ""
+            // passes when its census mode is checked.
             if (convChecked && exempChecked)
             {
-                if (exemptionFilter.Contains(fileDetailModel.Exemption) || internationalConventionFilter.Contains(fileDetailModel.AppliesForAnInternationalConvention))
+                if ((exemptionFilter.Contains(fileDetailModel.Exemption) || internationalConventionFilter.Contains(fileDetailModel.AppliesForAnInternationalConvention)) && censusModalityFilter.Contains(fileDetailModel.CensusModality))
                 {
                     return true;
                 }
@@ -340,10 +340,10 @@ namespace Belmetia.UI.ViewModels
 
         public void UpdateList(FileDetailModel model)
         {
-            // This rebuilds RowList from every line without applying the filter sets. Only the
-            // sort is restored.
+            // This rebuilds the rows from every line, then applies the filter sets and restores
+            // the sort.
             ValidateModel();
-            ReproducePreviousOrder();
+            Filter();
         }
     }
 

@@ -112,7 +112,7 @@ namespace Belmetia.UI.ViewModels
 
             }
            OnPropertyChanged("HasDuplicates");
-            SortOn("LineNumber");
+            ReproducePreviousOrder();
             Refresh();
         }
 

@@ -90,7 +90,7 @@ namespace Belmetia.UI.ViewModels
             set
             {
                 belmetiaOutput = value;
-                OnPropertyChanged("BelmetiaOutput");
+                OnPropertyChanged("BelmetiaData");
             }
         }
         /// <summary>
