@@ -112,6 +112,7 @@ namespace Belmetia.UI.ViewModels
 
             }
            OnPropertyChanged("HasDuplicates");
+            // The rebuilt rows keep the column and direction sorted before, line number at first.
             ReproducePreviousOrder();
             Refresh();
         }
@@ -258,7 +259,6 @@ namespace Belmetia.UI.ViewModels
           FileDuplicateModel row =(FileDuplicateModel) RowList.Single(x => x.ID==id);
           Model.FileDetailModelList.Single(x => x.LineIdentifier == row.LineNumber).IsExcluded=true;
           DetectDuplicates();
-          ReproducePreviousOrder();
         }
 
         internal void DeleteDuplicate(long id)
@@ -287,7 +287,6 @@ namespace Belmetia.UI.ViewModels
         public void UpdateDuplicates(FileDetailModel model)
         {
             DetectDuplicates();
-            ReproducePreviousOrder();
         }
         #endregion
 
