@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Belmetia.Core.Base;
+using Belmetia.Core.Enums;
 using Belmetia.UI.Models;
 using System.Threading;
 using System.Threading.Tasks;
@@ -67,22 +68,22 @@ namespace Belmetia.UI.ViewModels
             exemptionFilter = new HashSet<String>();
             // Each filter set starts with every accepted value, so every line passes until the
             // user unchecks something.
-            exemptionFilter.Add((9).ToString());
-            exemptionFilter.Add((0).ToString());
-            exemptionFilter.Add((1).ToString());
+            exemptionFilter.Add(((int)Exemption.NoObject).ToString());
+            exemptionFilter.Add(((int)Exemption.Invalid).ToString());
+            exemptionFilter.Add(((int)Exemption.Medical).ToString());
 
             internationalConventionFilter = new HashSet<String>();
-            internationalConventionFilter.Add((0).ToString());
-            internationalConventionFilter.Add((1).ToString());
+            internationalConventionFilter.Add(((int)YesNo.No).ToString());
+            internationalConventionFilter.Add(((int)YesNo.Yes).ToString());
             // The empty value lets lines with no convention value through when no convention
             // filter is chosen.
             internationalConventionFilter.Add("");
 
             censusModalityFilter = new HashSet<String>();
-            censusModalityFilter.Add((1).ToString());
-            censusModalityFilter.Add((3).ToString());
-            censusModalityFilter.Add((4).ToString());
-            censusModalityFilter.Add((2).ToString());
+            censusModalityFilter.Add(((int)CensusModality.CensusList).ToString());
+            censusModalityFilter.Add(((int)CensusModality.NonRecordedList).ToString());
+            censusModalityFilter.Add(((int)CensusModality.OmittedList).ToString());
+            censusModalityFilter.Add(((int)CensusModality.RegularizationList).ToString());
 
             convChecked = false;
             exempChecked = false;
@@ -177,63 +178,63 @@ namespace Belmetia.UI.ViewModels
 
         internal void SetCensusMode()
         {
-            censusModalityFilter.Add((1).ToString());
+            censusModalityFilter.Add(((int)CensusModality.CensusList).ToString());
         }
         internal void SetCensusModeNonRecorded()
         {
-            censusModalityFilter.Add((3).ToString());
+            censusModalityFilter.Add(((int)CensusModality.NonRecordedList).ToString());
         }
         internal void SetCensusModeOmitted()
         {
-            censusModalityFilter.Add((4).ToString());
+            censusModalityFilter.Add(((int)CensusModality.OmittedList).ToString());
         }
         internal void SetCensusModeRegularized()
         {
-            censusModalityFilter.Add((2).ToString());
+            censusModalityFilter.Add(((int)CensusModality.RegularizationList).ToString());
         }
         internal void UnsetCensusMode()
         {
-            censusModalityFilter.Remove((1).ToString());
+            censusModalityFilter.Remove(((int)CensusModality.CensusList).ToString());
         }
         internal void UnsetCensusModeNonRecorded()
         {
-            censusModalityFilter.Remove((3).ToString());
+            censusModalityFilter.Remove(((int)CensusModality.NonRecordedList).ToString());
         }
         internal void UnsetCensusModeOmitted()
         {
-            censusModalityFilter.Remove((4).ToString());
+            censusModalityFilter.Remove(((int)CensusModality.OmittedList).ToString());
         }
         internal void UnsetCensusModeRegularized()
         {
-            censusModalityFilter.Remove((2).ToString());
+            censusModalityFilter.Remove(((int)CensusModality.RegularizationList).ToString());
         }
         internal void SetNoConvention()
         {
             internationalConventionFilter.Clear();
-            internationalConventionFilter.Add((0).ToString());
-            internationalConventionFilter.Add((1).ToString());
+            internationalConventionFilter.Add(((int)YesNo.No).ToString());
+            internationalConventionFilter.Add(((int)YesNo.Yes).ToString());
             internationalConventionFilter.Add("");
             convChecked = false;
         }
         internal void SetConvention()
         {
             internationalConventionFilter.Clear();
-            internationalConventionFilter.Add((1).ToString());
+            internationalConventionFilter.Add(((int)YesNo.Yes).ToString());
             convChecked = true;
         }
         internal void SetNoExemption()
         {
             exemptionFilter.Clear();
-            exemptionFilter.Add((9).ToString());
-            exemptionFilter.Add((0).ToString());
-            exemptionFilter.Add((1).ToString());
+            exemptionFilter.Add(((int)Exemption.NoObject).ToString());
+            exemptionFilter.Add(((int)Exemption.Invalid).ToString());
+            exemptionFilter.Add(((int)Exemption.Medical).ToString());
             exempChecked = false;
         }
         internal void SetExemption()
         {
             exemptionFilter.Clear();
-            exemptionFilter.Add((0).ToString());
-            exemptionFilter.Add((1).ToString());
+            exemptionFilter.Add(((int)Exemption.Invalid).ToString());
+            exemptionFilter.Add(((int)Exemption.Medical).ToString());
             exempChecked = true;
         }
 
