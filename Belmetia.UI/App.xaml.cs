@@ -77,7 +77,7 @@ namespace Belmetia.UI
         public static void CreateClosedDelegate(BaseView view)
         {
             //Evènement Closed de la vue, on redémarre la fenêtre précédente
-            ((Window)view).Closed += (object a, EventArgs b) =>
+            view.Closed += (object a, EventArgs b) =>
             {
                 int count = Application.Current.Windows.Count;
                 // The do-while decrements first, so the search starts at the last window and walks

@@ -327,14 +327,14 @@ namespace Belmetia.Core.Parsers
                                 OutputData.Header.VersionNumber = number;
                             if (short.TryParse(fields[11], out number))
                                 OutputData.Header.ManagedCount = number;
-                            OutputData.Header.CensusTown = fields[3].ToString();
-                            OutputData.Header.ZipCode = fields[4].ToString();
-                            OutputData.Header.CensusCounty = fields[5].ToString();
+                            OutputData.Header.CensusTown = fields[3];
+                            OutputData.Header.ZipCode = fields[4];
+                            OutputData.Header.CensusCounty = fields[5];
                             OutputData.Header.Manager = new Person()
                             {
-                                Name = fields[8].ToString(),
-                                Phone = fields[9].ToString(),
-                                Email = fields[10].ToString()
+                                Name = fields[8],
+                                Phone = fields[9],
+                                Email = fields[10]
                             };
 
 
@@ -351,14 +351,14 @@ namespace Belmetia.Core.Parsers
                             }
                             if (InputFile.Structure == InputFileStructure.BELMETIA_V1)
                             {
-                                OutputData.Header.FileFormat = fields[12].ToString();
-                                OutputData.Header.FormatVersion = fields[13].ToString();
+                                OutputData.Header.FileFormat = fields[12];
+                                OutputData.Header.FormatVersion = fields[13];
                             }
                             if (InputFile.Structure == InputFileStructure.BELMETIA_MAE_V2)
                             {
 
-                                OutputData.Header.FileFormat = fields[12].ToString();
-                                OutputData.Header.FormatVersion = fields[13].ToString();
+                                OutputData.Header.FileFormat = fields[12];
+                                OutputData.Header.FormatVersion = fields[13];
                             }
 
                         }
@@ -466,11 +466,11 @@ namespace Belmetia.Core.Parsers
                         else if (parser.LineNumber == -1 && fields[0] == "@PEH")
                         {
                             string etat = "En cours";
-                            if (fields[2].ToString() == "2VA")
+                            if (fields[2] == "2VA")
                             {
                                 etat = "Valide";
                             }
-                            OutputData.Version = new BelmetiaVersion() { VersionNumber = fields[1].ToString(), Status = etat, Date = fields[3].ToString() };
+                            OutputData.Version = new BelmetiaVersion() { VersionNumber = fields[1], Status = etat, Date = fields[3] };
                         }
 
 

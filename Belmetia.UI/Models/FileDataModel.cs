@@ -104,7 +104,7 @@ namespace Belmetia.UI.Models
         public static implicit operator FileDataModel(BelmetiaData belmetiaData)
         {
             FileDataModel result = new FileDataModel {
-                FileHeaderModel = (FileHeaderModel)belmetiaData.Header,
+                FileHeaderModel = belmetiaData.Header,
                 FileDetailModelList = belmetiaData.DetailList.ToList().ConvertAll(x => (FileDetailModel)x),
                 Date = belmetiaData.Version.Date,
                 Status = belmetiaData.Version.Status,
@@ -120,7 +120,7 @@ namespace Belmetia.UI.Models
         public static implicit operator BelmetiaData(FileDataModel fileDataModel)
         {
             BelmetiaData result = new BelmetiaData {
-                Header = (BelmetiaHeader)fileDataModel.FileHeaderModel,
+                Header = fileDataModel.FileHeaderModel,
                 DetailList = fileDataModel.FileDetailModelList.ToList().ConvertAll(x => (BelmetiaDetail)x),
                 Version = new BelmetiaVersion {
                     Date = fileDataModel.Date,

@@ -286,7 +286,7 @@ namespace Belmetia.UI.Models
                 }
 
                 if (string.IsNullOrEmpty(columnName) || columnName == "ZipCode") {
-                    if (zipCode == null || !ZipCodes.ZipCodeToTown.ContainsKey(zipCode.ToString()))
+                    if (zipCode == null || !ZipCodes.ZipCodeToTown.ContainsKey(zipCode))
                         error.Append("Le code postal de la commune de recensement n'a pas pu être identifié\n");
                 }
 

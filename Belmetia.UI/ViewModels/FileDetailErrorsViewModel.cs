@@ -34,7 +34,7 @@ namespace Belmetia.UI.ViewModels
         /// <summary>
         /// Counts distinct lines, not errors, so a line with three faulty fields counts once.
         /// </summary>
-        public int ManagedCount => Errors.GroupBy(x => ((FileDetailErrorsModel)x).LineNumber).Count();
+        public int ManagedCount => Errors.GroupBy(x => x.LineNumber).Count();
 
         public bool HasErrors => ManagedCount != 0;
 
@@ -77,7 +77,7 @@ namespace Belmetia.UI.ViewModels
             // ValidateModel filled the field directly. This assignment pushes it into RowList and
             // raises ManagedCount.
             Errors = new ConcurrentBag<BasePaginatedModel>(errors.OrderByDescending(x =>
-                ((FileDetailErrorsModel)x).LineNumber));
+                x.LineNumber));
 
             NextCommand = new NextPageCommand(this);
             PreviousCommand = new PreviousPageCommand(this);
@@ -126,7 +126,7 @@ namespace Belmetia.UI.ViewModels
             );
             id = 0;
             errors = new ConcurrentBag<BasePaginatedModel>(errors.OrderByDescending(x =>
-                ((FileDetailErrorsModel)x).LineNumber));
+                x.LineNumber));
             foreach (var model in errors)
             {
                 var localId = Interlocked.Increment(ref id);
@@ -141,7 +141,7 @@ namespace Belmetia.UI.ViewModels
             // columnName must name a public property of FileDetailErrorsModel, because GetProperty
             // is looked up by exact name.
             errors = new ConcurrentBag<BasePaginatedModel>(errors.OrderByDescending(x =>
-                ((FileDetailErrorsModel)x).GetType().GetProperty(columnName).GetValue(x, null)));
+                x.GetType().GetProperty(columnName).GetValue(x, null)));
             LastMemberSort = columnName;
             IsSortInverted = false;
             var id = 0;
@@ -208,9 +208,9 @@ namespace Belmetia.UI.ViewModels
         {
             // Keeps rows from other lines whose line still exists in the file. The edited record's
             // errors are rebuilt from scratch below.
-            errors = new ConcurrentBag<BasePaginatedModel>(RowList.Where(x => ((FileDetailErrorsModel)x).LineNumber != fileDetailModel.LineIdentifier &&
+            errors = new ConcurrentBag<BasePaginatedModel>(RowList.Where(x => x.LineNumber != fileDetailModel.LineIdentifier &&
                 !((FileDetailErrorsModel)x).UnderlyingModel.Equals(fileDetailModel) &&
-                Model.FileDetailModelList.Where(y=>y.LineIdentifier == ((FileDetailErrorsModel)x).LineNumber).Count() != 0));
+                Model.FileDetailModelList.Where(y=>y.LineIdentifier == x.LineNumber).Count() != 0));
             var id = 0;
             foreach (var model in errors)
             {
@@ -244,7 +244,7 @@ namespace Belmetia.UI.ViewModels
             
             id = 0;
             errors = new ConcurrentBag<BasePaginatedModel>(errors.OrderByDescending(x =>
-                ((FileDetailErrorsModel) x).LineNumber));
+                x.LineNumber));
             foreach (var model in errors)
             {
                 var localId = Interlocked.Increment(ref id);
@@ -267,16 +267,16 @@ namespace Belmetia.UI.ViewModels
             errors = new ConcurrentBag<BasePaginatedModel>(RowList.Where(x =>
                 !((FileDetailErrorsModel)x).UnderlyingModel.Equals(model)));
             errors = new ConcurrentBag<BasePaginatedModel>(errors.OrderByDescending(x =>
-                ((FileDetailErrorsModel)x).LineNumber));
+                x.LineNumber));
             var id = 0;
             foreach (var error in errors)
             {
                 // Once a record is removed, every later line identifier moves down by one, except
                 // in MAE files.
-                if (((FileDetailErrorsModel)error).LineNumber.AlphabetToInt() > model.LineIdentifier.AlphabetToInt() &&
+                if (error.LineNumber.AlphabetToInt() > model.LineIdentifier.AlphabetToInt() &&
                     Header.FileType != "MAE")
                 {
-                    ((FileDetailErrorsModel)error).LineNumber = StringExtensions.IntToAlphabet(((FileDetailErrorsModel)error).LineNumber.AlphabetToInt() - 1);
+                    error.LineNumber = StringExtensions.IntToAlphabet(error.LineNumber.AlphabetToInt() - 1);
                 }
                 var localId = Interlocked.Increment(ref id);
                 error.ID = localId;

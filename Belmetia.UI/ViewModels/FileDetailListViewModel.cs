@@ -139,7 +139,7 @@ namespace Belmetia.UI.ViewModels
             // The whole list relies on the bag's enumeration order. A bag filled from one thread
             // enumerates in reverse of insertion order, so a descending sort here gives rows in
             // ascending line order.
-            allItems = new ConcurrentBag<BasePaginatedModel>(allItems.OrderByDescending(x => ((FileDetailListModel)x).LineNumber));
+            allItems = new ConcurrentBag<BasePaginatedModel>(allItems.OrderByDescending(x => x.LineNumber));
             // IDs are renumbered 1..n in display order. ReverseOrder and ReproducePreviousOrder
             // depend on this.
             foreach (FileDetailListModel itemF in allItems)
@@ -282,7 +282,7 @@ namespace Belmetia.UI.ViewModels
             // columnName must be a public property of FileDetailListModel. Otherwise GetProperty
             // returns null and the sort throws. OrderByDescending is stable, so equal values keep
             // their previous order.
-            RowList = new ConcurrentBag<BasePaginatedModel>(RowList.OrderByDescending(x => ((FileDetailListModel)x).GetType().GetProperty(columnName).GetValue(x, null)));
+            RowList = new ConcurrentBag<BasePaginatedModel>(RowList.OrderByDescending(x => x.GetType().GetProperty(columnName).GetValue(x, null)));
             //Stocker le nom de la colonne pour reproduire lorsqu'on repasse par un passage à jour de la liste.
             LastMemberSort = columnName;
             //L'ordre de toutes les colonnes(sauf ID) passe en décroissant.

@@ -312,12 +312,12 @@ namespace Belmetia.UI.ViewModels
                         {
                             // Example: own error IDs 7, 4, 9 give minID 4, and any same-line entry
                             // with ID 3 makes this not first.
-                            int minID = (int)test[0].ID;
+                            long minID = test[0].ID;
                             foreach (var err in test)
                             {
                                 if (minID > err.ID)
                                 {
-                                    minID = (int)err.ID;
+                                    minID = err.ID;
                                 }
                             }
 
@@ -368,12 +368,12 @@ namespace Belmetia.UI.ViewModels
                         {
                             // Example: own error IDs 7, 4, 9 give maxID 9, and a same-line entry
                             // with ID 12 makes this not last.
-                            int maxID = (int)test[0].ID;
+                            long maxID = test[0].ID;
                             foreach (var err in test)
                             {
                                 if (maxID < err.ID)
                                 {
-                                    maxID = (int)err.ID;
+                                    maxID = err.ID;
                                 }
                             }
 

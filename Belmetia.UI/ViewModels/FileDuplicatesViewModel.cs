@@ -199,7 +199,7 @@ namespace Belmetia.UI.ViewModels
         internal void SortOn(string columnName)
         {
             RowList = new ConcurrentBag<BasePaginatedModel>(
-                RowList.OrderByDescending(x => ((FileDuplicateModel)x).GetType().GetProperty(columnName).GetValue(x, null))
+                RowList.OrderByDescending(x => x.GetType().GetProperty(columnName).GetValue(x, null))
                     .ToList());
             LastMemberSort = columnName;
             IsSortInverted = false;
@@ -278,7 +278,7 @@ namespace Belmetia.UI.ViewModels
                 }
             }
             Parser parser = new CSVParser(((MainViewModel)ParentViewModel).LoadFileViewModel.Model.FileFullPath);
-            parser.UpdateFile((BelmetiaData)((MainViewModel)ParentViewModel).FileDataModel);
+            parser.UpdateFile(((MainViewModel)ParentViewModel).FileDataModel);
             // Line numbers and row IDs have changed: RemoveDetail rebuilds the groups through
             // UpdateDuplicates, and updates the other screens.
             ((MainViewModel)ParentViewModel).RemoveDetail(fileDetailModel);

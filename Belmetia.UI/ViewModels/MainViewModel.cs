@@ -319,9 +319,9 @@ namespace Belmetia.UI.ViewModels
         /// <param name="belmetiaData"></param>
         public void OpenHeaderView(BelmetiaData belmetiaData)
         {
-            // The explicit cast throws if the data cannot be converted. FileHeaderModel must be
+            // The conversion throws if the data cannot be converted. FileHeaderModel must be
             // set before the call below, because that call reads it.
-            FileDataModel = (FileDataModel)belmetiaData;
+            FileDataModel = belmetiaData;
             BelmetiaData = belmetiaData;
             FileHeaderModel = FileDataModel.FileHeaderModel;
             OpenHeaderView();
@@ -381,7 +381,7 @@ namespace Belmetia.UI.ViewModels
             // Identifiers are renumbered from 1 in list order through IntToAlphabet, so the first
             // model gets the value for 1. Files of type "MAE" keep the identifiers they were
             // loaded with.
-            int nextId = 1;
+            long nextId = 1;
             foreach (FileDetailModel model in FileDataModel.FileDetailModelList)
             {
                 #region Firstname Lastname
@@ -400,7 +400,7 @@ namespace Belmetia.UI.ViewModels
                 #region ID
                 if (Header.FileType != "MAE")
                 {
-                    model.LineIdentifier = ((long)nextId).IntToAlphabet();
+                    model.LineIdentifier = nextId.IntToAlphabet();
                     nextId++;
                 }
 

@@ -22,8 +22,8 @@ namespace Belmetia.UI.Views
 
             ErrorGrid.Sorting += new DataGridSortingEventHandler(SortHandler);
 
-            if (((FileDetailErrorsViewModel)DataContext).CloseAction == null)
-                ((FileDetailErrorsViewModel)DataContext).CloseAction = (() => this.Close());
+            if (dataContext.CloseAction == null)
+                dataContext.CloseAction = (() => this.Close());
         }
 
         #region Sorting

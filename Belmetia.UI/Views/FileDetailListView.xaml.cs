@@ -33,13 +33,13 @@ namespace Belmetia.UI.Views
             InTime.IsChecked = true;
             Omitted.IsChecked = true;
             Regularized.IsChecked = true;
-            ((FileDetailListViewModel)DataContext).SetNoConvention();
-            ((FileDetailListViewModel)DataContext).SetNoExemption();
+            dataContext.SetNoConvention();
+            dataContext.SetNoExemption();
 
             // An existing CloseAction is kept; only the first view bound to this view model
             // installs its own Close.
-            if (((FileDetailListViewModel)DataContext).CloseAction == null)
-                ((FileDetailListViewModel)DataContext).CloseAction = (() => this.Close());
+            if (dataContext.CloseAction == null)
+                dataContext.CloseAction = (() => this.Close());
         }
 
         #region Sorting

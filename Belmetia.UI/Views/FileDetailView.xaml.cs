@@ -49,8 +49,8 @@ namespace Belmetia.UI.Views
 
             // CloseAction is only set when empty, so a close action already supplied on the view
             // model is kept.
-            if (((FileDetailViewModel)DataContext).CloseAction == null)
-            ((FileDetailViewModel)DataContext).CloseAction = () =>
+            if (dataContext.CloseAction == null)
+            dataContext.CloseAction = () =>
                 {
                     Close();
                 };

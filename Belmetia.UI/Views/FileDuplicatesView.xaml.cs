@@ -20,8 +20,8 @@ namespace Belmetia.UI.Views
 
             DuplicatesGrid.Sorting += new DataGridSortingEventHandler(SortHandler);
 
-            if (((FileDuplicatesViewModel)DataContext).CloseAction == null)
-                ((FileDuplicatesViewModel)DataContext).CloseAction = (() => this.Close());
+            if (dataContext.CloseAction == null)
+                dataContext.CloseAction = (() => this.Close());
         }
 
         /// <summary>

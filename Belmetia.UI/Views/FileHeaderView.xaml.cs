@@ -88,8 +88,8 @@ namespace Belmetia.UI.Views
             this.DataContext = dataContext;
             // A close action already set on the view model is kept, not replaced by this window's
             // Close.
-            if (((FileHeaderViewModel)DataContext).CloseAction == null)
-                ((FileHeaderViewModel)DataContext).CloseAction = () => this.Close();
+            if (dataContext.CloseAction == null)
+                dataContext.CloseAction = () => this.Close();
         }
 
         private void window_MouseDown(object sender, MouseButtonEventArgs e)

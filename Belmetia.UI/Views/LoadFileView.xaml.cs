@@ -22,8 +22,8 @@ namespace Belmetia.UI.Views
             this.DataContext = dataContext;
             // An existing close action on the view model is kept; only a missing one is bound to
             // closing this window.
-            if (((LoadFileViewModel)DataContext).CloseAction == null)
-                ((LoadFileViewModel)DataContext).CloseAction = () => this.Close();
+            if (dataContext.CloseAction == null)
+                dataContext.CloseAction = () => this.Close();
         }
     }
 }

@@ -13,8 +13,8 @@ namespace Belmetia.UI.Views
         {
             this.InitializeComponent();
             this.DataContext = dataContext;
-            if (((BaseViewModel)DataContext).CloseAction == null)
-                ((BaseViewModel)DataContext).CloseAction = () => this.Close();
+            if (dataContext.CloseAction == null)
+                dataContext.CloseAction = () => this.Close();
             // These are set after InitializeComponent, so they override values set by the markup
             // or the base constructor.
             MinWidth = 0;
