@@ -1296,7 +1296,7 @@ namespace Belmetia.UI.Models
                                 // text.
                                 attribute.Validate(prop.GetValue(this, null), columnName);
                             }
-                            catch (Exception ex)
+                            catch (Exception)
                             {
                                 erreursError.AppendLine(attribute.ErrorMessage);
                             }
@@ -1318,7 +1318,7 @@ namespace Belmetia.UI.Models
                             {
                                 attribute.Validate(prop.GetValue(this, null), columnName);
                             }
-                            catch (Exception ex)
+                            catch (Exception)
                             {
                                 erreursError.AppendLine(attribute.ErrorMessage);
                             }
@@ -1419,16 +1419,14 @@ namespace Belmetia.UI.Models
                             var valueStr = (string)prop.GetValue(this, null);
                             if (!string.IsNullOrEmpty(valueStr))
                             {
-                                DateTime valueDate;
                                 try
                                 {
                                     // ParseExact also checks the calendar, so "31022000" passes
                                     // the eight-digit pattern but fails here. InvariantCulture
                                     // keeps the result independent of the machine's locale.
-                                    DateTime d = DateTime.ParseExact(valueStr, "ddMMyyyy", CultureInfo.InvariantCulture);
-                                    valueDate = d.Date;
+                                    DateTime.ParseExact(valueStr, "ddMMyyyy", CultureInfo.InvariantCulture);
                                 }
-                                catch (Exception ex)
+                                catch (Exception)
                                 {
                                     erreursError.Append("Le champ " + prop.GetDescription() + " n'est pas valide. La date de naissance doit être au format jjmmaaaa. \n");
                                 }
@@ -1444,10 +1442,9 @@ namespace Belmetia.UI.Models
                         {
                             try
                             {
-                                DateTime d = DateTime.ParseExact(valueStr, "ddMMyyyy", CultureInfo.InvariantCulture);
-                                var valueDate = d.Date;
+                                DateTime.ParseExact(valueStr, "ddMMyyyy", CultureInfo.InvariantCulture);
                             }
-                            catch (Exception ex)
+                            catch (Exception)
                             {
                                 erreursError.Append("Le champ " + prop.GetDescription() + " n'est pas valide. La date de naissance doit être au format jjmmaaaa. \n");
                             }
@@ -1474,8 +1471,7 @@ namespace Belmetia.UI.Models
                     // simply skips the age rule.
                     try
                     {
-                        var date = DateTime.ParseExact(managedBirthDate, "ddMMyyyy", CultureInfo.InvariantCulture);
-                        var managedDate = date.Date;
+                        var managedDate = DateTime.ParseExact(managedBirthDate, "ddMMyyyy", CultureInfo.InvariantCulture).Date;
 
                         // Comparisons are strict: the birth date must be after today minus 25
                         // years and 3 months, and before today minus 16 years. Someone turning 16
@@ -1779,8 +1775,7 @@ namespace Belmetia.UI.Models
                         {
                             foreach (var info in DomicileWithoutLine)
                             {
-                                string erreur;
-                                erreur = testSiLigneAdresseNonVide("ManagedHomeAddressLine1", "ManagedHomeAddressLine2", "ManagedHomeAddressLine3", info, "rattachement");
+                                string erreur = testSiLigneAdresseNonVide("ManagedHomeAddressLine1", "ManagedHomeAddressLine2", "ManagedHomeAddressLine3", info, "rattachement");
                                 if (erreur != null)
                                 {
                                     erreursError.Append(erreur);
@@ -1838,8 +1833,7 @@ namespace Belmetia.UI.Models
                         {
                             foreach (var info in ResidenceWithoutLine)
                             {
-                                string erreur;
-                                erreur = testSiLigneAdresseNonVide("ManagedResidenceAddressLine1", "ManagedResidenceAddressLine2", "ManagedResidenceAddressLine3", info, "Contact");
+                                string erreur = testSiLigneAdresseNonVide("ManagedResidenceAddressLine1", "ManagedResidenceAddressLine2", "ManagedResidenceAddressLine3", info, "Contact");
                                 if (erreur != null)
                                 {
                                     erreursError.Append(erreur);
@@ -2427,8 +2421,7 @@ namespace Belmetia.UI.Models
                     // enumerator.
                     for (int index = 0; index < this.ChangingProperties.Count; index++)
                     {
-                        String ProppertyName = this.ChangingProperties[index];
-                        this.OnPropertyChanged(ProppertyName);
+                        this.OnPropertyChanged(this.ChangingProperties[index]);
                     }
                     // Cleared only after every queued name has been raised, so names added during
                     // the loop are also part of this flush.

@@ -330,12 +330,12 @@ namespace Belmetia.UI.Models
 
                     string firstLineWithoutIdentifier = firstLine.Substring(4);
 
-                    if (!(firstLine.Substring(4) == lastLine.Substring(4))) {
+                    if (!(firstLineWithoutIdentifier == lastLine.Substring(4))) {
                         // Gives the 1-based position in the full line, since matching prefix
                         // length + 4 skipped characters + 1. Example: first difference at suffix
                         // index 2 gives position 7. If one suffix is a prefix of the other, it
                         // points just past the shorter one.
-                        int wrongIndex = firstLine.Substring(4).Zip(lastLine.Substring(4), (c1, c2) => c1 == c2).TakeWhile(b => b).Count() + 5;
+                        int wrongIndex = firstLineWithoutIdentifier.Zip(lastLine.Substring(4), (c1, c2) => c1 == c2).TakeWhile(b => b).Count() + 5;
                         error.Append(String.Format("Les lignes d'entête et de fin de fichier doivent être identiques à l'exception des 4 premiers caractères or le caractère à la position {0} est différent !\n", wrongIndex));
                     }
                 }
@@ -390,8 +390,7 @@ namespace Belmetia.UI.Models
                     ChangingProperties.Clear();
                 }
                 // Drops only the final character of the last message; null means no error.
-                string result = error.Length == 0 ? null : error.Remove(error.Length - 1, 1).ToString();
-                return result;
+                return error.Length == 0 ? null : error.Remove(error.Length - 1, 1).ToString();
             }
         }
         #endregion

@@ -129,8 +129,7 @@ namespace Belmetia.UI.ViewModels
                 x.LineNumber));
             foreach (var model in errors)
             {
-                var localId = Interlocked.Increment(ref id);
-                model.ID = localId;
+                model.ID = Interlocked.Increment(ref id);
             }
         }
 
@@ -147,8 +146,7 @@ namespace Belmetia.UI.ViewModels
             var id = 0;
             foreach (var model in errors)
             {
-                var localId = Interlocked.Increment(ref id);
-                model.ID = localId;
+                model.ID = Interlocked.Increment(ref id);
             }
 
             // A ConcurrentBag has no defined order, so the ID assigned above is what carries the
@@ -199,7 +197,7 @@ namespace Belmetia.UI.ViewModels
         internal void OpenFileDetail(FileDetailModel modelReference)
         {
             var fileDetailModel = Model.FileDetailModelList.Single(x => x.Equals(modelReference));
-            var test = fileDetailModel.HasErrors;
+            _ = fileDetailModel.HasErrors;
             ((MainViewModel)ParentViewModel).SetActive(GetType());
             ((MainViewModel)ParentViewModel).OpenFileDetailView(fileDetailModel);
         }
@@ -247,8 +245,7 @@ namespace Belmetia.UI.ViewModels
                 x.LineNumber));
             foreach (var model in errors)
             {
-                var localId = Interlocked.Increment(ref id);
-                model.ID = localId;
+                model.ID = Interlocked.Increment(ref id);
             }
             Errors = errors;
 
@@ -278,8 +275,7 @@ namespace Belmetia.UI.ViewModels
                 {
                     error.LineNumber = StringExtensions.IntToAlphabet(error.LineNumber.AlphabetToInt() - 1);
                 }
-                var localId = Interlocked.Increment(ref id);
-                error.ID = localId;
+                error.ID = Interlocked.Increment(ref id);
             }
             Errors = errors;
 

@@ -114,8 +114,7 @@ namespace Belmetia.UI.ViewModels
                 // A line stays "Valide" only when every property name, looked up through the
                 // model's indexer, gives null or whitespace. One non-blank value marks it "Non
                 // bloquant".
-                IEnumerable<System.Reflection.PropertyInfo> pList = fileDetailModel.GetType().GetProperties();
-                foreach (var property in pList)
+                foreach (var property in fileDetailModel.GetType().GetProperties())
                 {
                     var value = fileDetailModel[property.Name];
                     if (!String.IsNullOrWhiteSpace(value))
@@ -144,8 +143,7 @@ namespace Belmetia.UI.ViewModels
             // depend on this.
             foreach (FileDetailListModel itemF in allItems)
             {
-                var currentId = Interlocked.Increment(ref id);
-                itemF.ID = currentId;
+                itemF.ID = Interlocked.Increment(ref id);
             }
             RowList = new ConcurrentBag<BasePaginatedModel>(allItems);
             OnPropertyChanged("RowList");
@@ -291,8 +289,7 @@ namespace Belmetia.UI.ViewModels
             Int32 id = 0;
             foreach (FileDetailListModel itemF in RowList)
             {
-                var currentId = Interlocked.Increment(ref id);
-                itemF.ID = currentId;
+                itemF.ID = Interlocked.Increment(ref id);
             }
             RowList = new ConcurrentBag<BasePaginatedModel>(RowList.OrderByDescending(x => x.ID));
             OnPropertyChanged("ViewList");
@@ -321,8 +318,7 @@ namespace Belmetia.UI.ViewModels
             Int32 id = 0;
             foreach (FileDetailListModel itemF in RowList)
             {
-                var currentId = Interlocked.Increment(ref id);
-                itemF.ID = currentId;
+                itemF.ID = Interlocked.Increment(ref id);
             }
             RowList = new ConcurrentBag<BasePaginatedModel>(RowList.OrderByDescending(x => x.ID));
             if (IsSortInverted == true)

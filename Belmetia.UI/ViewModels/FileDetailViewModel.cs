@@ -263,7 +263,7 @@ namespace Belmetia.UI.ViewModels
         {
             this.Model = ((MainViewModel)this.ParentViewModel).PreviousFileDetailModel(this).Model;
             this.ReadOnlyModel = (FileDetailModel)this.Model.Clone();
-            var error = this.Model.Error;
+            _ = this.Model.Error;
             this.Model.ModelIsUnchanged();
             this.OnPropertyChanged("ReadOnlyModel");
             this.OnPropertyChanged("Model");
@@ -273,7 +273,7 @@ namespace Belmetia.UI.ViewModels
         {
             this.Model = ((MainViewModel)this.ParentViewModel).NextFileDetailModel(this).Model;
             this.ReadOnlyModel = (FileDetailModel)this.Model.Clone();
-            var error = this.Model.Error;
+            _ = this.Model.Error;
             this.Model.ModelIsUnchanged();
             this.OnPropertyChanged("ReadOnlyModel");
             this.OnPropertyChanged("Model");
@@ -407,7 +407,7 @@ namespace Belmetia.UI.ViewModels
                 int index = ((MainViewModel)this.ParentViewModel).FileDataModel.FileDetailModelList.IndexOf(detail);
                 ((MainViewModel)this.ParentViewModel).FileDataModel.FileDetailModelList[index].Copy(this.Model);
                 
-                bool test = this.Model.HasBlockingErrors;
+                _ = this.Model.HasBlockingErrors;
                 this.OnPropertyChanged("Model");
                 // Change tracking is reset after the restore, so the reverted line reads as
                 // unchanged.

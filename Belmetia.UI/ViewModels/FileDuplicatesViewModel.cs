@@ -71,7 +71,6 @@ namespace Belmetia.UI.ViewModels
             var potentialDupplicates = Model.FileDetailModelList
                 .GroupBy(x => new { lastName = getLastNameForComparaison(x.ManagedLastName), firstName = getFirstNameForComparaison(x.ManagedFirstName), x.ManagedBirthDate, x.ManagedTownOfBirth })
                 .Where(g => g.Skip(1).Any())
-                .Select(g => g)
                 .ToList();
 
             foreach (var duplicateGroup in potentialDupplicates)
@@ -140,8 +139,7 @@ namespace Belmetia.UI.ViewModels
                 endIndex = Math.Max(p.IndexOf('-'), p.IndexOf(' '));
             }
 
-            var firstName = RemoveDiacritics(p.Substring(0,endIndex)).ToLower();
-            return firstName;
+            return RemoveDiacritics(p.Substring(0,endIndex)).ToLower();
         }
 
         public string getLastNameForComparaison(string p)
@@ -151,8 +149,7 @@ namespace Belmetia.UI.ViewModels
                 return "";
             }
 
-            var lastName = RemoveDiacritics(p).ToLower();
-            return lastName;
+            return RemoveDiacritics(p).ToLower();
         }
         /// <summary>
         /// FormD splits a letter such as "é" into "e" plus a combining mark. The mark is dropped,
@@ -170,11 +167,7 @@ namespace Belmetia.UI.ViewModels
         /// </summary>
         private string FormatInformationColumn(params string[] input)
         {
-            string output = string.Empty;
-
-            output = string.Join(Environment.NewLine, input);
-
-            return output;
+            return string.Join(Environment.NewLine, input);
         }
 
         #region File Detail Model
@@ -209,8 +202,7 @@ namespace Belmetia.UI.ViewModels
             int dupIndex = 0;
             foreach (FileDuplicateModel row in RowList)
             {
-                long localDupIndex = Interlocked.Increment(ref dupIndex);
-                row.ID = localDupIndex;
+                row.ID = Interlocked.Increment(ref dupIndex);
             }
 
             RowList = new ConcurrentBag<BasePaginatedModel>(RowList.OrderByDescending(x => x.ID));

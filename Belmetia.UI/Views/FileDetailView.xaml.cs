@@ -84,8 +84,7 @@ namespace Belmetia.UI.Views
             List<string> list = new List<string>();
             foreach (var member in System.Enum.GetValues(type))
             {
-                int m = (int)member;
-                list.Add(m.ToString());
+                list.Add(((int)member).ToString());
             }
             target.ItemsSource = list;
         }
