@@ -1329,13 +1329,12 @@ namespace Belmetia.UI.Models
 
                 #region TEST SUR STRING NUMÉRIQUE (B1.2)
 
-                // isNumerical, and isDateOfBirth further down, are both plain whole-record flags.
-                // Each is true only for a null or empty columnName, and every later rule uses them
-                // that way.
-                bool isNumerical = (string.IsNullOrEmpty(columnName));
-                if (isNumerical || NumericalFields.Contains(columnName))
+                // True for a null or empty columnName: every rule below then checks the whole
+                // record.
+                bool isWholeRecord = (string.IsNullOrEmpty(columnName));
+                if (isWholeRecord || NumericalFields.Contains(columnName))
                 {
-                    if (isNumerical)
+                    if (isWholeRecord)
                     {
                         foreach (string key in NumericalFields)
                         {
@@ -1368,10 +1367,9 @@ namespace Belmetia.UI.Models
 
                 #region TEST SUR LONGUEUR EGALE CHAMPS(B1.3,B2.3)
 
-                isNumerical = (string.IsNullOrEmpty(columnName));
-                if (isNumerical || ExactCarFields.ContainsKey(columnName))
+                if (isWholeRecord || ExactCarFields.ContainsKey(columnName))
                 {
-                    if (isNumerical)
+                    if (isWholeRecord)
                     {
                         foreach (string key in ExactCarFields.Keys)
                         {
@@ -1405,11 +1403,9 @@ namespace Belmetia.UI.Models
 
                 #region B1.4,B2.3
 
-                bool isDateOfBirth = (string.IsNullOrEmpty(columnName));
-
-                if (isDateOfBirth || (columnName == "ManagedBirthDate") || (columnName == "ManagedFatherBirthDate") || (columnName == "ManagedMotherBirthDate"))
+                if (isWholeRecord || (columnName == "ManagedBirthDate") || (columnName == "ManagedFatherBirthDate") || (columnName == "ManagedMotherBirthDate"))
                 {
-                    if (isDateOfBirth)
+                    if (isWholeRecord)
                     {
                         var keyOfBirthDates = new List<string> { "ManagedBirthDate", "ManagedFatherBirthDate", "ManagedMotherBirthDate" };
                         // The parents' birth dates are optional and are checked only when filled.
@@ -1464,7 +1460,7 @@ namespace Belmetia.UI.Models
                 DateTime todayMinus25Years = today.AddYears(-25);
                 DateTime todayMinus25years3Months = todayMinus25Years.AddMonths(-3);
 
-                if (isDateOfBirth || (columnName == "ManagedBirthDate"))
+                if (isWholeRecord || (columnName == "ManagedBirthDate"))
                 {
                     // The field is parsed again here. A malformed date is already reported by the
                     // format rule above; a null or unparseable value throws and the empty catch
@@ -1496,7 +1492,7 @@ namespace Belmetia.UI.Models
 
                 #region B1.1
 
-                if (isDateOfBirth || (columnName == "LineIdentifier"))
+                if (isWholeRecord || (columnName == "LineIdentifier"))
                 {
                     var prop = this.GetType().GetProperty("LineIdentifier");
                     string LineID = (string)prop.GetValue(this, null);
@@ -1514,9 +1510,9 @@ namespace Belmetia.UI.Models
 
                 #region B2.5
 
-                if (isNumerical || LDFields.ContainsKey(columnName))
+                if (isWholeRecord || LDFields.ContainsKey(columnName))
                 {
-                    if (!isNumerical)
+                    if (!isWholeRecord)
                     {
                         var prop = this.GetType().GetProperty(columnName);
                         var value = (string)prop.GetValue(this, null);
@@ -1529,9 +1525,9 @@ namespace Belmetia.UI.Models
                                 // member 7. IsDefined then rejects it. Text that is neither a
                                 // member name nor a number throws and is reported by the catch
                                 // with the same message.
-                                Object test = Enum.Parse(LDFields[columnName], value);
+                                Object parsed = Enum.Parse(LDFields[columnName], value);
 
-                                if (!Enum.IsDefined(LDFields[columnName], test))
+                                if (!Enum.IsDefined(LDFields[columnName], parsed))
                                 {
                                     erreursError.Append("Champ " + prop.GetDescription() + " : valeur inconnue \n");
 
@@ -1556,9 +1552,9 @@ namespace Belmetia.UI.Models
                                     // Whole-record version of the rule above: an undefined numeric
                                     // value and an unparseable value give the same "valeur
                                     // inconnue" message.
-                                    Object test = Enum.Parse(LDFields[key], value);
+                                    Object parsed = Enum.Parse(LDFields[key], value);
 
-                                    if (!Enum.IsDefined(LDFields[key], test))
+                                    if (!Enum.IsDefined(LDFields[key], parsed))
                                     {
                                         erreursError.Append("Champ " + prop.GetDescription() + " : valeur inconnue \n");
                                     }
@@ -1577,10 +1573,10 @@ namespace Belmetia.UI.Models
 
                 #region B3.9
 
-                if (isNumerical || ACFields.ContainsKey(columnName))
+                if (isWholeRecord || ACFields.ContainsKey(columnName))
                 {
 
-                    if (!isNumerical)
+                    if (!isWholeRecord)
                     {
                         var prop = this.GetType().GetProperty(columnName);
                         var value = (string)prop.GetValue(this, null);
@@ -1607,7 +1603,7 @@ namespace Belmetia.UI.Models
 
                 #region COR 015
 
-                if (isNumerical || (columnName == "CensusModality") || (columnName == "ManagedHomeAddressCountry") || (columnName == "HomeCountry"))
+                if (isWholeRecord || (columnName == "CensusModality") || (columnName == "ManagedHomeAddressCountry") || (columnName == "HomeCountry"))
                 {
 
                     string modCensus = (string)this.GetType().GetProperty("CensusModality").GetValue(this, null);
@@ -1627,7 +1623,7 @@ namespace Belmetia.UI.Models
 
                 #region COR 015 Bis
 
-                if (isNumerical || (columnName == "CensusModality") || (columnName == "ManagedHomeAddressTown"))
+                if (isWholeRecord || (columnName == "CensusModality") || (columnName == "ManagedHomeAddressTown"))
                 {
 
                     string modCensus = (string)this.GetType().GetProperty("CensusModality").GetValue(this, null);
@@ -1650,8 +1646,8 @@ namespace Belmetia.UI.Models
                 // call, whatever columnName is. The address checks in the else branch are then
                 // skipped. The country rules further down still run, but they see empty fields,
                 // which they accept.
-                string modalityC = (string)this.GetType().GetProperty("CensusModality").GetValue(this, null);
-                if (modalityC == "3")
+                string modality = (string)this.GetType().GetProperty("CensusModality").GetValue(this, null);
+                if (modality == "3")
                 {
 
                     // Each setter is called only when the value is not already "". Once cleared,
@@ -1722,7 +1718,7 @@ namespace Belmetia.UI.Models
 
                     #region COR_008 et 008Bis
 
-                    if (isNumerical || (columnName == "ManagedResidenceAddressCity") || (columnName == "ManagedResidenceAddressTown"))
+                    if (isWholeRecord || (columnName == "ManagedResidenceAddressCity") || (columnName == "ManagedResidenceAddressTown"))
                     {
                         // Zip code and town must be either both empty or a pair found in the
                         // lookups.
@@ -1731,7 +1727,7 @@ namespace Belmetia.UI.Models
                     }
 
 
-                    if (isNumerical || (columnName == "ManagedHomeAddressCity") || (columnName == "ManagedHomeAddressTown"))
+                    if (isWholeRecord || (columnName == "ManagedHomeAddressCity") || (columnName == "ManagedHomeAddressTown"))
                     {
                         erreursError.Append(testerSiCodePostalCorrespondCommune("ManagedHomeAddressCity", "ManagedHomeAddressTown"));
                         string value = (string)this.GetType().GetProperty("ManagedHomeAddressCity").GetValue(this, null);
@@ -1766,12 +1762,12 @@ namespace Belmetia.UI.Models
 
                     #region COR_017
 
-                    if (isNumerical || DomicileInfo.Contains(columnName))
+                    if (isWholeRecord || DomicileInfo.Contains(columnName))
                     {
                         // A home country of "99999" is refused; this rule does not report an empty
                         // country.
                         erreursError.Append(testSiPaysDifferentInconnu("ManagedHomeAddressCountry", "rattachement"));
-                        if (isNumerical)
+                        if (isWholeRecord)
                         {
                             foreach (var info in DomicileWithoutLine)
                             {
@@ -1826,10 +1822,10 @@ namespace Belmetia.UI.Models
                     #region COR_018
 
                     // Same completeness rules as COR_017, applied to the contact address.
-                    if (isNumerical || ResidenceInfo.Contains(columnName))
+                    if (isWholeRecord || ResidenceInfo.Contains(columnName))
                     {
                         erreursError.Append(testSiPaysDifferentInconnu("ManagedResidenceAddressCountry", "contact"));
-                        if (isNumerical)
+                        if (isWholeRecord)
                         {
                             foreach (var info in ResidenceWithoutLine)
                             {
@@ -1888,7 +1884,7 @@ namespace Belmetia.UI.Models
                 // empty or "99999" town. Country "00000" refuses the town "00000". Examples:
                 // country "12345" with town "00000" passes; an empty country with town "12345"
                 // fails.
-                if (isNumerical || (columnName == "ManagedHomeAddressCountry") || (columnName == "ManagedHomeAddressTown"))
+                if (isWholeRecord || (columnName == "ManagedHomeAddressCountry") || (columnName == "ManagedHomeAddressTown"))
                 {
                     if ((managedHomeAddressCountry != "00000") && (managedHomeAddressCountry != "99999"))
                     {
@@ -1913,7 +1909,7 @@ namespace Belmetia.UI.Models
                 #region COR_030
 
                 // Same three-way rule for the home zip code.
-                if (isNumerical || (columnName == "ManagedHomeAddressCountry") || (columnName == "ManagedHomeAddressCity"))
+                if (isWholeRecord || (columnName == "ManagedHomeAddressCountry") || (columnName == "ManagedHomeAddressCity"))
                 {
                     if ((managedHomeAddressCountry != "00000") && (managedHomeAddressCountry != "99999"))
                     {
@@ -1939,7 +1935,7 @@ namespace Belmetia.UI.Models
 
                 // Only contact country "00000" triggers this rule. Both contact town and zip code
                 // must then be filled, and neither may be "99999".
-                if ((isNumerical || (columnName == "ManagedResidenceAddressCountry")) && managedResidenceAddressCountry == "00000")
+                if ((isWholeRecord || (columnName == "ManagedResidenceAddressCountry")) && managedResidenceAddressCountry == "00000")
                 {
                     if (string.IsNullOrEmpty(managedResidenceAddressTown) || managedResidenceAddressTown == "99999" || string.IsNullOrEmpty(managedResidenceAddressCity) || managedResidenceAddressCity == "99999")
                     {
@@ -1951,7 +1947,7 @@ namespace Belmetia.UI.Models
                 #region COR_031
 
                 // Same three-way rule for the contact town.
-                if (isNumerical || (columnName == "ManagedResidenceAddressCountry") || (columnName == "ManagedResidenceAddressTown"))
+                if (isWholeRecord || (columnName == "ManagedResidenceAddressCountry") || (columnName == "ManagedResidenceAddressTown"))
                 {
                     if ((managedResidenceAddressCountry != "00000") && (managedResidenceAddressCountry != "99999"))
                     {
@@ -1976,7 +1972,7 @@ namespace Belmetia.UI.Models
                 #region COR_034
 
                 // Same three-way rule for the contact zip code.
-                if (isNumerical || (columnName == "ManagedResidenceAddressCountry") || (columnName == "ManagedResidenceAddressCity"))
+                if (isWholeRecord || (columnName == "ManagedResidenceAddressCountry") || (columnName == "ManagedResidenceAddressCity"))
                 {
                     if ((managedResidenceAddressCountry != "00000") && (managedResidenceAddressCountry != "99999"))
                     {
@@ -2003,7 +1999,7 @@ namespace Belmetia.UI.Models
                 // Skipped when the country itself is being checked, so the message appears on the
                 // town field; the country edit still queues the town for revalidation through
                 // COR_016. With country "00000", an empty or "99999" home town is refused.
-                if (isNumerical || (columnName == "ManagedHomeAddressTown") || (columnName == "ManagedHomeAddressCountry")) //COR_016, COR_017
+                if (isWholeRecord || (columnName == "ManagedHomeAddressTown") || (columnName == "ManagedHomeAddressCountry")) //COR_016, COR_017
                 {
                     if (columnName != "ManagedHomeAddressCountry")
                     {
@@ -2023,7 +2019,7 @@ namespace Belmetia.UI.Models
 
                 // Shares the COR_016 saved list with the block above, so each block starts from
                 // whatever list the other left.
-                if (isNumerical || (columnName == "ManagedHomeAddressCity") || (columnName == "ManagedHomeAddressCountry")) //COR_016, COR_017
+                if (isWholeRecord || (columnName == "ManagedHomeAddressCity") || (columnName == "ManagedHomeAddressCountry")) //COR_016, COR_017
                 {
                     if (columnName != "ManagedHomeAddressCountry")
                     {
@@ -2043,7 +2039,7 @@ namespace Belmetia.UI.Models
 
                 // TownCountyMatches requires the town's district to belong to the county; both
                 // fields empty counts as consistent.
-                if (isNumerical || (columnName == "ManagedTownOfBirth") || (columnName == "ManagedCountyOfBirth")) //COR_019, COR_020
+                if (isWholeRecord || (columnName == "ManagedTownOfBirth") || (columnName == "ManagedCountyOfBirth")) //COR_019, COR_020
                 {
                     if (!TownCountyMatches(managedTownOfBirth, managedCountyOfBirth))
                     {
@@ -2057,7 +2053,7 @@ namespace Belmetia.UI.Models
                 #region COR_025-A
 
                 // Same consistency check for the father's birth town and county.
-                if (isNumerical || (columnName == "ManagedFatherTownOfBirth") || (columnName == "ManagedFatherCountyOfBirth"))
+                if (isWholeRecord || (columnName == "ManagedFatherTownOfBirth") || (columnName == "ManagedFatherCountyOfBirth"))
                 {
                     if (!TownCountyMatches(managedFatherTownOfBirth, managedFatherCountyOfBirth))
                     {
@@ -2071,7 +2067,7 @@ namespace Belmetia.UI.Models
                 #region COR_026-A
 
                 // Same consistency check for the mother's birth town and county.
-                if (isNumerical || (columnName == "ManagedMotherTownOfBirth") || (columnName == "ManagedMotherCountyOfBirth"))
+                if (isWholeRecord || (columnName == "ManagedMotherTownOfBirth") || (columnName == "ManagedMotherCountyOfBirth"))
                 {
                     if (!TownCountyMatches(managedMotherTownOfBirth, managedMotherCountyOfBirth))
                     {
@@ -2088,7 +2084,7 @@ namespace Belmetia.UI.Models
                 // "99999" town. Any other country except "00000", empty included, allows only an
                 // empty or "00000" town. Country "00000" refuses both "00000" and "99999" as a
                 // town. Unlike the address rules, "99999" is also refused under "00000" here.
-                if (isNumerical || (columnName == "ManagedTownOfBirth") || (columnName == "ManagedCountryOfBirth"))
+                if (isWholeRecord || (columnName == "ManagedTownOfBirth") || (columnName == "ManagedCountryOfBirth"))
                 {
                     if (managedCountryOfBirth == "99999")
                     {
@@ -2116,7 +2112,7 @@ namespace Belmetia.UI.Models
                 #region COR_022 
 
                 // Same rule for the father's birth town and country.
-                if (isNumerical || (columnName == "ManagedFatherTownOfBirth") || (columnName == "ManagedFatherCountryOfBirth"))
+                if (isWholeRecord || (columnName == "ManagedFatherTownOfBirth") || (columnName == "ManagedFatherCountryOfBirth"))
                 {
                     if (managedFatherCountryOfBirth == "99999")
                     {
@@ -2146,7 +2142,7 @@ namespace Belmetia.UI.Models
                 // The father's birth country becomes required only when his town is "00000" and
                 // his county is "000" together; in every other case this rule accepts an empty
                 // country.
-                if (isNumerical || (columnName == "ManagedFatherCountryOfBirth"))
+                if (isWholeRecord || (columnName == "ManagedFatherCountryOfBirth"))
                 {
                     if (string.IsNullOrEmpty(managedFatherCountryOfBirth) && managedFatherTownOfBirth == "00000" && managedFatherCountyOfBirth == "000")
                     {
@@ -2162,7 +2158,7 @@ namespace Belmetia.UI.Models
                 #region COR_037
 
                 // Same requirement for the mother's birth country.
-                if (isNumerical || (columnName == "ManagedMotherCountryOfBirth"))
+                if (isWholeRecord || (columnName == "ManagedMotherCountryOfBirth"))
                 {
                     if (string.IsNullOrEmpty(managedMotherCountryOfBirth) && managedMotherTownOfBirth == "00000" && managedMotherCountyOfBirth == "000")
                     {
@@ -2176,7 +2172,7 @@ namespace Belmetia.UI.Models
                 #region COR_025
 
                 // Same rule for the mother's birth town and country.
-                if (isNumerical || (columnName == "ManagedMotherTownOfBirth") || (columnName == "ManagedMotherCountryOfBirth"))
+                if (isWholeRecord || (columnName == "ManagedMotherTownOfBirth") || (columnName == "ManagedMotherCountryOfBirth"))
                 {
                     if (managedMotherCountryOfBirth == "99999")
                     {
@@ -2206,7 +2202,7 @@ namespace Belmetia.UI.Models
                 // County version of the birth-country rule, using three-character codes. "999"
                 // pairs with country "99999", and "000" pairs with any other country. Neither code
                 // is accepted under "00000".
-                if (isNumerical || (columnName == "ManagedCountyOfBirth") || (columnName == "ManagedCountryOfBirth"))
+                if (isWholeRecord || (columnName == "ManagedCountyOfBirth") || (columnName == "ManagedCountryOfBirth"))
                 {
                     if (managedCountryOfBirth == "99999")
                     {
@@ -2234,7 +2230,7 @@ namespace Belmetia.UI.Models
                 #region COR_024
 
                 // Same rule for the father's birth county.
-                if (isNumerical || (columnName == "ManagedFatherCountyOfBirth") || (columnName == "ManagedFatherCountryOfBirth"))
+                if (isWholeRecord || (columnName == "ManagedFatherCountyOfBirth") || (columnName == "ManagedFatherCountryOfBirth"))
                 {
                     if (managedFatherCountryOfBirth == "99999")
                     {
@@ -2262,7 +2258,7 @@ namespace Belmetia.UI.Models
                 #region COR_027 Bis
 
                 // Same rule for the mother's birth county.
-                if (isNumerical || (columnName == "ManagedMotherCountyOfBirth") || (columnName == "ManagedMotherCountryOfBirth"))
+                if (isWholeRecord || (columnName == "ManagedMotherCountyOfBirth") || (columnName == "ManagedMotherCountryOfBirth"))
                 {
                     if (managedMotherCountryOfBirth == "99999")
                     {
@@ -2291,7 +2287,7 @@ namespace Belmetia.UI.Models
 
                 // With birth country "00000", county and town (next rule) become required; for
                 // other countries they stay optional.
-                if (isNumerical || (columnName == "ManagedCountyOfBirth") || (columnName == "ManagedCountryOfBirth"))
+                if (isWholeRecord || (columnName == "ManagedCountyOfBirth") || (columnName == "ManagedCountryOfBirth"))
                 {
                     if (managedCountryOfBirth == "00000" && string.IsNullOrEmpty(managedCountyOfBirth))
                     {
@@ -2304,7 +2300,7 @@ namespace Belmetia.UI.Models
 
                 #region COR_029
 
-                if (isNumerical || (columnName == "ManagedTownOfBirth") || (columnName == "ManagedCountryOfBirth"))
+                if (isWholeRecord || (columnName == "ManagedTownOfBirth") || (columnName == "ManagedCountryOfBirth"))
                 {
                     if (managedCountryOfBirth == "00000" && string.IsNullOrEmpty(managedTownOfBirth))
                     {
@@ -2319,7 +2315,7 @@ namespace Belmetia.UI.Models
 
                 // With birth country "00000", the foreign city of birth must be empty; for any
                 // other country it is optional.
-                if (isNumerical || (columnName == "ManagedForeignCityOfBirth") || (columnName == "ManagedCountryOfBirth"))
+                if (isWholeRecord || (columnName == "ManagedForeignCityOfBirth") || (columnName == "ManagedCountryOfBirth"))
                 {
                     if (managedCountryOfBirth == "00000" && !string.IsNullOrEmpty(managedForeignCityOfBirth))
                     {
@@ -2333,7 +2329,7 @@ namespace Belmetia.UI.Models
                 #region COR_041
 
                 // Same rule for the home address foreign city.
-                if (isNumerical || (columnName == "ManagedHomeAddressForeignCity") || (columnName == "ManagedHomeAddressCountry"))
+                if (isWholeRecord || (columnName == "ManagedHomeAddressForeignCity") || (columnName == "ManagedHomeAddressCountry"))
                 {
                     if (managedHomeAddressCountry == "00000" && !string.IsNullOrEmpty(managedHomeAddressForeignCity))
                     {
@@ -2347,7 +2343,7 @@ namespace Belmetia.UI.Models
                 #region COR_042
 
                 // Same rule for the contact address foreign city.
-                if (isNumerical || (columnName == "ManagedResidenceAddressForeignCity") || (columnName == "ManagedResidenceAddressCountry"))
+                if (isWholeRecord || (columnName == "ManagedResidenceAddressForeignCity") || (columnName == "ManagedResidenceAddressCountry"))
                 {
                     if (managedResidenceAddressCountry == "00000" && !string.IsNullOrEmpty(managedResidenceAddressForeignCity))
                     {
@@ -2362,7 +2358,7 @@ namespace Belmetia.UI.Models
 
                 // Only "99999" is checked here; an empty first nationality is refused by
                 // [Required].
-                if (isNumerical || (columnName == "ManagedFirstNationality"))
+                if (isWholeRecord || (columnName == "ManagedFirstNationality"))
                 {
                     if (managedFirstNationality == "99999")
                     {
@@ -2378,7 +2374,7 @@ namespace Belmetia.UI.Models
 
                 // The name pattern allows hyphens anywhere, so a trailing hyphen is refused here;
                 // a leading one is not checked.
-                if (isNumerical || (columnName == "ManagedLastName"))
+                if (isWholeRecord || (columnName == "ManagedLastName"))
                 {
                     if (!string.IsNullOrEmpty(managedLastName))
                     {
@@ -2394,7 +2390,7 @@ namespace Belmetia.UI.Models
 
                 #region COR_051
 
-                if (isNumerical || (columnName == "ManagedFirstName"))
+                if (isWholeRecord || (columnName == "ManagedFirstName"))
                 {
                     if (!string.IsNullOrEmpty(managedFirstName))
                     {
@@ -2556,8 +2552,8 @@ namespace Belmetia.UI.Models
             {
                 return false;
             }
-            FileDetailModel VM2 = (FileDetailModel)parameter;
-            var AllProperties = VM2.GetType().GetProperties(); // toutes propriétés
+            FileDetailModel other = (FileDetailModel)parameter;
+            var AllProperties = other.GetType().GetProperties(); // toutes propriétés
             // The indexer overrides one that BaseModel declares, so its name is among those
             // removed here, and GetValue is never called on it without index arguments.
             var BasedProperties = typeof(Belmetia.Core.Base.BaseModel).GetProperties(); // propriétés de BaseModel qu'il faudra enlever
@@ -2571,15 +2567,15 @@ namespace Belmetia.UI.Models
             {
                 if (this.GetType().GetProperty(prop.Name).GetIndexParameters().Length == 0) //On ne va pas comparer les indexers (item[])
                 {
-                    if ((this.GetType().GetProperty(prop.Name).GetValue(this, null) == null) && (VM2.GetType().GetProperty(prop.Name).GetValue(VM2, null) == null))
+                    if ((this.GetType().GetProperty(prop.Name).GetValue(this, null) == null) && (other.GetType().GetProperty(prop.Name).GetValue(other, null) == null))
                     {
                         continue;
                     }
-                    if ((this.GetType().GetProperty(prop.Name).GetValue(this, null) == null) || (VM2.GetType().GetProperty(prop.Name).GetValue(VM2, null) == null))
+                    if ((this.GetType().GetProperty(prop.Name).GetValue(this, null) == null) || (other.GetType().GetProperty(prop.Name).GetValue(other, null) == null))
                     {
                         return false;
                     }
-                    if (this.GetType().GetProperty(prop.Name).GetValue(this, null).ToString() != VM2.GetType().GetProperty(prop.Name).GetValue(VM2, null).ToString())
+                    if (this.GetType().GetProperty(prop.Name).GetValue(this, null).ToString() != other.GetType().GetProperty(prop.Name).GetValue(other, null).ToString())
                     {
                         return false;
                     }

@@ -306,11 +306,11 @@ namespace Belmetia.UI.ViewModels
             Header.FileType = FileHeaderViewModel.GetFileType();
             Header.Status = FileHeaderViewModel.GetStatus();
             Header.Date = FileHeaderViewModel.GetDate();
-            FileHeaderView FileHeaderView = new FileHeaderView(FileHeaderViewModel);
+            FileHeaderView view = new FileHeaderView(FileHeaderViewModel);
             // A new window joins Application.Current.Windows as soon as it is constructed, so it
             // is hidden here as well. That is why Show must come after this call.
             HidePreviousWindows();
-            FileHeaderView.Show();
+            view.Show();
             UpdateAfterShow();
         }
         /// <summary>
@@ -547,9 +547,9 @@ namespace Belmetia.UI.ViewModels
         {
             FileDetailModel = model;
             FileDetailViewModel = new FileDetailViewModel(FileDetailModel, this);
-            FileDetailView FileDetailView = new FileDetailView(FileDetailViewModel);
+            FileDetailView view = new FileDetailView(FileDetailViewModel);
             HidePreviousWindows();
-            FileDetailView.Show();
+            view.Show();
             UpdateAfterShow();
         }
         /// <summary>
@@ -563,7 +563,7 @@ namespace Belmetia.UI.ViewModels
             long itrLine = model.Model.LineIdentifier.AlphabetToInt();
             // First pass: find the largest line number below the current one. On the error page,
             // the entry with the highest ID seen while that maximum rises is kept as a fallback.
-            long NextLine = long.MinValue;
+            long targetLine = long.MinValue;
 
             long selectedID = -1;
 
@@ -581,9 +581,9 @@ namespace Belmetia.UI.ViewModels
                     isCurrentLine = true;
                 }
 
-                if (modelItrLine < itrLine && !(modelItrLine < NextLine))
+                if (modelItrLine < itrLine && !(modelItrLine < targetLine))
                 {
-                    NextLine = modelItrLine;
+                    targetLine = modelItrLine;
                     //biggest error id for this line
                     if (Active == typeof(FileDetailErrorsViewModel) && error.ID > selectedID)
                     {
@@ -594,19 +594,19 @@ namespace Belmetia.UI.ViewModels
                 }
             }
 
-            if (isCurrentLine) NextLine = itrLine;
+            if (isCurrentLine) targetLine = itrLine;
 
             //Second attempt: find the biggest ID for this lines
             try
             {
                 // Single throws when no model, or more than one, has that identifier, including
-                // while NextLine is still long.MinValue. The catch then chooses among the error
+                // while targetLine is still long.MinValue. The catch then chooses among the error
                 // entries on that line.
-                FileDetailModel = FileDataModel.FileDetailModelList.Single(x => x.LineIdentifier == NextLine.IntToAlphabet());
+                FileDetailModel = FileDataModel.FileDetailModelList.Single(x => x.LineIdentifier == targetLine.IntToAlphabet());
             }
             catch
             {
-                List<BasePaginatedModel> possibleModel = GetListCopy().Where(x => x.LineNumber == NextLine.IntToAlphabet()).ToList();
+                List<BasePaginatedModel> possibleModel = GetListCopy().Where(x => x.LineNumber == targetLine.IntToAlphabet()).ToList();
                 long smallest = int.MinValue;
                 // This holds the lowest ID among the current model's entries. The highest ID below
                 // it on the target line wins. For example, with current IDs 7 and 9 and line
@@ -651,7 +651,7 @@ namespace Belmetia.UI.ViewModels
             // This mirrors the previous method: find the smallest line number above the current
             // one and keep the entry with the lowest ID as a fallback.
             long selectedID = long.MaxValue;
-            long NextLine = long.MaxValue;
+            long targetLine = long.MaxValue;
 
             bool isCurrentLine = false;
 
@@ -665,9 +665,9 @@ namespace Belmetia.UI.ViewModels
                 {
                     isCurrentLine = true;
                 }
-                if (modelItrLine > itrLine && !(modelItrLine > NextLine))
+                if (modelItrLine > itrLine && !(modelItrLine > targetLine))
                 {
-                    NextLine = modelItrLine;
+                    targetLine = modelItrLine;
                     //smallest error id for this line
                     if (Active == typeof(FileDetailErrorsViewModel) && error.ID < selectedID)
                     {
@@ -677,39 +677,39 @@ namespace Belmetia.UI.ViewModels
                 }
             }
 
-            if (isCurrentLine) NextLine = itrLine;
+            if (isCurrentLine) targetLine = itrLine;
 
-            //Select from FileDataModel.FileDetailModelList, model with a lineIdentifier equals to NextLine
+            //Select from FileDataModel.FileDetailModelList, model with a lineIdentifier equals to targetLine
             try
             {
-                FileDetailModel = FileDataModel.FileDetailModelList.Single(x => x.LineIdentifier == NextLine.IntToAlphabet());
+                FileDetailModel = FileDataModel.FileDetailModelList.Single(x => x.LineIdentifier == targetLine.IntToAlphabet());
             }
             catch
             {
-                List<BasePaginatedModel> possibleModel = GetListCopy().Where(x => x.LineNumber == NextLine.IntToAlphabet()).ToList();
-                long smallest = long.MaxValue;
+                List<BasePaginatedModel> possibleModel = GetListCopy().Where(x => x.LineNumber == targetLine.IntToAlphabet()).ToList();
+                long largest = long.MaxValue;
                 // This holds the highest ID among the current model's entries. The lowest ID above
                 // it on the target line wins. For example, with current IDs 3 and 5 and line
                 // entries 4, 6 and 8, entry 6 is chosen.
                 List<BasePaginatedModel> ReferenceModel = GetListCopy().Where(x => ((FileDetailErrorsModel)x).UnderlyingModel == model.Model).ToList();
                 if (ReferenceModel.Count > 0)
                 {
-                    smallest = ReferenceModel[0].ID;
+                    largest = ReferenceModel[0].ID;
                     foreach (BasePaginatedModel value in ReferenceModel)
                     {
-                        if (smallest < value.ID)
+                        if (largest < value.ID)
                         {
-                            smallest = value.ID;
+                            largest = value.ID;
                         }
                     }
                 }
-                else { smallest = long.MinValue; }
-                long bigger = long.MaxValue;
+                else { largest = long.MinValue; }
+                long smaller = long.MaxValue;
                 foreach (BasePaginatedModel value in possibleModel)
                 {
-                    if (value.ID < bigger && value.ID > smallest)
+                    if (value.ID < smaller && value.ID > largest)
                     {
-                        bigger = value.ID;
+                        smaller = value.ID;
                         NextModel = ((FileDetailErrorsModel)value).UnderlyingModel;
                     }
                 }
