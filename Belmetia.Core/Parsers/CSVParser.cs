@@ -276,17 +276,16 @@ namespace Belmetia.Core.Parsers
         public override bool Parse()
         {
 
-            Encoding lecodage;
-            lecodage = FileUtils.GetEncoding(InputFile.Path);
-            IEnumerable<string> lines = System.IO.File.ReadAllLines(InputFile.Path, lecodage).Where(arg => !string.IsNullOrWhiteSpace(arg));
-            List<string> lines2 = new List<string>();
-            foreach (string lines3 in lines)
+            Encoding encoding = FileUtils.GetEncoding(InputFile.Path);
+            IEnumerable<string> lines = System.IO.File.ReadAllLines(InputFile.Path, encoding).Where(arg => !string.IsNullOrWhiteSpace(arg));
+            List<string> trimmedLines = new List<string>();
+            foreach (string line in lines)
             {
 
-                lines2.Add(lines3.Trim());
+                trimmedLines.Add(line.Trim());
 
             }
-            File.WriteAllLines(InputFile.Path, lines2, lecodage);
+            File.WriteAllLines(InputFile.Path, trimmedLines, encoding);
             Validate();
 
             if (IsValid)
@@ -297,7 +296,7 @@ namespace Belmetia.Core.Parsers
                 OutputData.DetailList = new List<BelmetiaDetail>();
 
 
-                using (TextFieldParser parser = new TextFieldParser(InputFile.Path, lecodage))
+                using (TextFieldParser parser = new TextFieldParser(InputFile.Path, encoding))
                 {
                     parser.Delimiters = new string[] { ";" };
                     parser.TrimWhiteSpace = false; //Paramètre très important pour notre application (Sinon le champ NumPays et autre renvoie ""! ==> impossible de faire la différence entre null et "" )
@@ -485,9 +484,8 @@ namespace Belmetia.Core.Parsers
         public override void UpdateHeader(BelmetiaHeader belmetiaHeader, BelmetiaData headerData)
         {
             #region Mise à jour entête seulement
-            Encoding lecodage;
-            lecodage = FileUtils.GetEncoding(InputFile.Path);
-            string[] allRows = System.IO.File.ReadAllLines(InputFile.Path, lecodage);
+            Encoding encoding = FileUtils.GetEncoding(InputFile.Path);
+            string[] allRows = System.IO.File.ReadAllLines(InputFile.Path, encoding);
 
             string[] data = allRows[0].Split(';');
             data[1] = belmetiaHeader.CensusYear.ToString();
@@ -531,8 +529,8 @@ namespace Belmetia.Core.Parsers
                 {
                     etat = "2VA";
                 }
-                string Hiderow = string.Format("{0};{1};{2};{3}", "@PEH", headerData.Version.VersionNumber, etat, DateTime.Now.ToString("dd/MM/yyyy"));
-                System.IO.File.AppendAllText(InputFile.Path, Hiderow, System.Text.Encoding.GetEncoding(1252)); //Ajoute l'encodage par default de win 1252
+                string hiddenRow = string.Format("{0};{1};{2};{3}", "@PEH", headerData.Version.VersionNumber, etat, DateTime.Now.ToString("dd/MM/yyyy"));
+                System.IO.File.AppendAllText(InputFile.Path, hiddenRow, System.Text.Encoding.GetEncoding(1252)); //Ajoute l'encodage par default de win 1252
             }
             #endregion
         }
@@ -546,9 +544,8 @@ namespace Belmetia.Core.Parsers
 
             if (System.IO.File.Exists(InputFile.Path))
             {
-                Encoding lecodage;
-                lecodage = FileUtils.GetEncoding(InputFile.Path);
-                using (StreamReader reader = new StreamReader(InputFile.Path, lecodage))
+                Encoding encoding = FileUtils.GetEncoding(InputFile.Path);
+                using (StreamReader reader = new StreamReader(InputFile.Path, encoding))
                 {
                     string text;
                     while ((text = reader.ReadLine()) != null)
@@ -571,76 +568,76 @@ namespace Belmetia.Core.Parsers
                         }
                         else if (lineNumber > 1 && (lineNumber - 2 < belmetiaData.DetailList.Count) && data[0] != "@FIN" && data[0] != "@PEH")
                         {
-                            BelmetiaDetail data2 = belmetiaData.DetailList[(int)(lineNumber - 2)];
-                            if (data2 != null)
+                            BelmetiaDetail detail = belmetiaData.DetailList[(int)(lineNumber - 2)];
+                            if (detail != null)
                             {
-                                data[0] = data2.LineIdentifier;
-                                data[1] = data2.CensusOrganism;
-                                data[2] = data2.CensusModality;
-                                data[3] = data2.Managed.LastName;
-                                data[4] = data2.Managed.FirstName;
-                                data[5] = data2.Managed.Sex;
-                                data[6] = data2.Managed.Name;
-                                data[7] = data2.Managed.BirthDate;
-                                data[8] = data2.Managed.TownOfBirth;
-                                data[10] = data2.Managed.CountyOfBirth;
-                                data[11] = data2.Managed.CountryOfBirth;
-                                data[12] = data2.Managed.ForeignCityOfBirth;
-                                data[13] = data2.ManagedFather.LastName;
-                                data[14] = data2.ManagedFather.FirstName;
-                                data[15] = data2.ManagedFather.BirthDate;
-                                data[16] = data2.ManagedFather.TownOfBirth;
-                                data[18] = data2.ManagedFather.CountyOfBirth;
-                                data[19] = data2.ManagedFather.CountryOfBirth;
-                                data[20] = data2.ManagedFather.ForeignCityOfBirth;
-                                data[21] = data2.ManagedFather.FirstNationality;
-                                data[22] = data2.ManagedMother.LastName;
-                                data[23] = data2.ManagedMother.FirstName;
-                                data[24] = data2.ManagedMother.BirthDate;
-                                data[25] = data2.ManagedMother.TownOfBirth;
-                                data[27] = data2.ManagedMother.CountyOfBirth;
-                                data[28] = data2.ManagedMother.CountryOfBirth;
-                                data[29] = data2.ManagedMother.ForeignCityOfBirth;
-                                data[30] = data2.ManagedMother.FirstNationality;
-                                data[31] = data2.Managed.FirstNationality;
-                                data[32] = data2.Managed.SecondNationality;
-                                data[33] = data2.AppliesForAnInternationalConvention;
-                                data[34] = data2.Managed.HomeAddress.Line1;
-                                data[35] = data2.Managed.HomeAddress.Line2;
-                                data[36] = data2.Managed.HomeAddress.Line3;
-                                data[37] = data2.Managed.HomeAddress.Town;
-                                data[38] = data2.Managed.HomeAddress.City;
-                                data[39] = data2.Managed.HomeAddress.Country;
-                                data[40] = data2.Managed.HomeAddress.ForeignCity;
-                                data[41] = data2.Managed.ResidenceAddress.Line1;
-                                data[42] = data2.Managed.ResidenceAddress.Line2;
-                                data[43] = data2.Managed.ResidenceAddress.Line3;
-                                data[44] = data2.Managed.ResidenceAddress.Town;
-                                data[45] = data2.Managed.ResidenceAddress.City;
-                                data[46] = data2.Managed.ResidenceAddress.Country;
-                                data[47] = data2.Managed.ResidenceAddress.ForeignCity;
-                                data[48] = data2.NumberOfSiblings;
-                                data[49] = data2.MaritalStatus;
-                                data[50] = data2.NumberOfDependentChildren;
-                                data[51] = data2.Ward;
-                                data[56] = data2.Exemption;
+                                data[0] = detail.LineIdentifier;
+                                data[1] = detail.CensusOrganism;
+                                data[2] = detail.CensusModality;
+                                data[3] = detail.Managed.LastName;
+                                data[4] = detail.Managed.FirstName;
+                                data[5] = detail.Managed.Sex;
+                                data[6] = detail.Managed.Name;
+                                data[7] = detail.Managed.BirthDate;
+                                data[8] = detail.Managed.TownOfBirth;
+                                data[10] = detail.Managed.CountyOfBirth;
+                                data[11] = detail.Managed.CountryOfBirth;
+                                data[12] = detail.Managed.ForeignCityOfBirth;
+                                data[13] = detail.ManagedFather.LastName;
+                                data[14] = detail.ManagedFather.FirstName;
+                                data[15] = detail.ManagedFather.BirthDate;
+                                data[16] = detail.ManagedFather.TownOfBirth;
+                                data[18] = detail.ManagedFather.CountyOfBirth;
+                                data[19] = detail.ManagedFather.CountryOfBirth;
+                                data[20] = detail.ManagedFather.ForeignCityOfBirth;
+                                data[21] = detail.ManagedFather.FirstNationality;
+                                data[22] = detail.ManagedMother.LastName;
+                                data[23] = detail.ManagedMother.FirstName;
+                                data[24] = detail.ManagedMother.BirthDate;
+                                data[25] = detail.ManagedMother.TownOfBirth;
+                                data[27] = detail.ManagedMother.CountyOfBirth;
+                                data[28] = detail.ManagedMother.CountryOfBirth;
+                                data[29] = detail.ManagedMother.ForeignCityOfBirth;
+                                data[30] = detail.ManagedMother.FirstNationality;
+                                data[31] = detail.Managed.FirstNationality;
+                                data[32] = detail.Managed.SecondNationality;
+                                data[33] = detail.AppliesForAnInternationalConvention;
+                                data[34] = detail.Managed.HomeAddress.Line1;
+                                data[35] = detail.Managed.HomeAddress.Line2;
+                                data[36] = detail.Managed.HomeAddress.Line3;
+                                data[37] = detail.Managed.HomeAddress.Town;
+                                data[38] = detail.Managed.HomeAddress.City;
+                                data[39] = detail.Managed.HomeAddress.Country;
+                                data[40] = detail.Managed.HomeAddress.ForeignCity;
+                                data[41] = detail.Managed.ResidenceAddress.Line1;
+                                data[42] = detail.Managed.ResidenceAddress.Line2;
+                                data[43] = detail.Managed.ResidenceAddress.Line3;
+                                data[44] = detail.Managed.ResidenceAddress.Town;
+                                data[45] = detail.Managed.ResidenceAddress.City;
+                                data[46] = detail.Managed.ResidenceAddress.Country;
+                                data[47] = detail.Managed.ResidenceAddress.ForeignCity;
+                                data[48] = detail.NumberOfSiblings;
+                                data[49] = detail.MaritalStatus;
+                                data[50] = detail.NumberOfDependentChildren;
+                                data[51] = detail.Ward;
+                                data[56] = detail.Exemption;
 
                                 if (InputFile.Structure == InputFileStructure.BELMETIA_MAE)
                                 {
-                                    data[57] = data2.CensusCountry;
-                                    data[58] = data2.ForeignCensusCity;
+                                    data[57] = detail.CensusCountry;
+                                    data[58] = detail.ForeignCensusCity;
                                 }
                                 if (InputFile.Structure == InputFileStructure.BELMETIA_V1)
                                 {
-                                    data[57] = data2.Managed.LandlinePhoneNumber;
-                                    data[58] = data2.Managed.MobilePhoneNumber;
-                                    data[59] = data2.Managed.Email;
+                                    data[57] = detail.Managed.LandlinePhoneNumber;
+                                    data[58] = detail.Managed.MobilePhoneNumber;
+                                    data[59] = detail.Managed.Email;
                                 }
                                 if (InputFile.Structure == InputFileStructure.BELMETIA_MAE_V2)
                                 {
-                                    data[57] = data2.CensusCountry;
-                                    data[58] = data2.ForeignCensusCity;
-                                    data[59] = data2.Managed.Email;
+                                    data[57] = detail.CensusCountry;
+                                    data[58] = detail.ForeignCensusCity;
+                                    data[59] = detail.Managed.Email;
                                 }
 
                                 result.Add(string.Join(";", data));

@@ -236,7 +236,7 @@ namespace Belmetia.UI.Models
                 StringBuilder error = new StringBuilder();
                 // Snapshot taken before this call can add to the queue; see the flush at the end.
                 NbPropertyChanged = ChangingProperties.Count;
-                #region Valiadate attributes
+                #region Validate attributes
                 if (!string.IsNullOrWhiteSpace(columnName)) {
                     // columnName must name a public property; otherwise prop is null and the next
                     // line throws.
@@ -400,10 +400,10 @@ namespace Belmetia.UI.Models
         /// out the indexer. The private FileFullPath is not public, so it is not copied.
         /// </summary>
         public void CopyFrom(FileHeaderModel source) {
-            PropertyInfo[] properties1 = source.GetType().GetProperties();
-            PropertyInfo[] properties2 = typeof(BaseModel).GetProperties();
-            var list = properties1.ToList();
-            foreach (var property in properties2) {
+            PropertyInfo[] sourceProperties = source.GetType().GetProperties();
+            PropertyInfo[] baseProperties = typeof(BaseModel).GetProperties();
+            var list = sourceProperties.ToList();
+            foreach (var property in baseProperties) {
                 list = list.Where(x => x.Name != property.Name).ToList();
             }
             foreach (var propertyInfo in list) {

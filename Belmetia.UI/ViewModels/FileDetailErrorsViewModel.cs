@@ -133,7 +133,7 @@ namespace Belmetia.UI.ViewModels
             }
         }
 
-        public FileDataModel Model => (FileDataModel)base.Model;
+        public new FileDataModel Model => (FileDataModel)base.Model;
 
         internal void SortOn(string columnName)
         {

@@ -141,9 +141,9 @@ namespace Belmetia.UI.ViewModels
             allItems = new ConcurrentBag<BasePaginatedModel>(allItems.OrderByDescending(x => x.LineNumber));
             // IDs are renumbered 1..n in display order. ReverseOrder and ReproducePreviousOrder
             // depend on this.
-            foreach (FileDetailListModel itemF in allItems)
+            foreach (FileDetailListModel item in allItems)
             {
-                itemF.ID = Interlocked.Increment(ref id);
+                item.ID = Interlocked.Increment(ref id);
             }
             RowList = new ConcurrentBag<BasePaginatedModel>(allItems);
             OnPropertyChanged("RowList");
@@ -287,9 +287,9 @@ namespace Belmetia.UI.ViewModels
             IsSortInverted = false;
             // The new display position is stored in the ID so that later sorts can reproduce it.
             Int32 id = 0;
-            foreach (FileDetailListModel itemF in RowList)
+            foreach (FileDetailListModel item in RowList)
             {
-                itemF.ID = Interlocked.Increment(ref id);
+                item.ID = Interlocked.Increment(ref id);
             }
             RowList = new ConcurrentBag<BasePaginatedModel>(RowList.OrderByDescending(x => x.ID));
             OnPropertyChanged("ViewList");
@@ -299,11 +299,11 @@ namespace Belmetia.UI.ViewModels
         {
             //Lors d'une inversion de l'ID, on inverse les ID pour reproduire le tri inversé.
             IsSortInverted = !IsSortInverted;
-            foreach (FileDetailListModel itemF in RowList)
+            foreach (FileDetailListModel item in RowList)
             {
                 // Mirrors the IDs, which must be exactly 1..n. For example, with n = 5, 1 and 5
                 // swap, 2 and 4 swap, and 3 stays.
-                itemF.ID = RowList.Count + 1 - itemF.ID;
+                item.ID = RowList.Count + 1 - item.ID;
             }
             RowList = new ConcurrentBag<BasePaginatedModel>(RowList.OrderByDescending(x => x.ID));
 
@@ -316,9 +316,9 @@ namespace Belmetia.UI.ViewModels
             //qu'elle était avant une mise à jour.
             RowList = new ConcurrentBag<BasePaginatedModel>(RowList.OrderByDescending(x => x.ID));
             Int32 id = 0;
-            foreach (FileDetailListModel itemF in RowList)
+            foreach (FileDetailListModel item in RowList)
             {
-                itemF.ID = Interlocked.Increment(ref id);
+                item.ID = Interlocked.Increment(ref id);
             }
             RowList = new ConcurrentBag<BasePaginatedModel>(RowList.OrderByDescending(x => x.ID));
             if (IsSortInverted == true)

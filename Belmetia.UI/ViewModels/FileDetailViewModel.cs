@@ -158,8 +158,8 @@ namespace Belmetia.UI.ViewModels
                 detail = this.Model;
 
                 // Save all details that concern the line
-                var detailTemp = ((MainViewModel)this.ParentViewModel).FileDataModel.FileDetailModelList.Where(x => x.LineIdentifier == this.ReadOnlyModel.LineIdentifier).ToList();
-                detailTemp.Remove(detail);
+                var siblings = ((MainViewModel)this.ParentViewModel).FileDataModel.FileDetailModelList.Where(x => x.LineIdentifier == this.ReadOnlyModel.LineIdentifier).ToList();
+                siblings.Remove(detail);
 
                 // From here on, cancel restores the values just saved.
                 this.ReadOnlyModel = (FileDetailModel)this.Model.Clone();
@@ -175,9 +175,9 @@ namespace Belmetia.UI.ViewModels
                 
                 // Errors for the saved line are rebuilt first, then for every other line sharing
                 // its identifier.
-                foreach (var detail2 in detailTemp)
+                foreach (var sibling in siblings)
                 {
-                    ((MainViewModel)this.ParentViewModel).Update(detail2);
+                    ((MainViewModel)this.ParentViewModel).Update(sibling);
                 }
 
                 // Change tracking is reset only after the file write, so the saved state reads as
@@ -211,11 +211,11 @@ namespace Belmetia.UI.ViewModels
 
             // Siblings are collected before the removal below, while the deleted line is still in
             // the list.
-            var detailTemp = ((MainViewModel)this.ParentViewModel).FileDataModel.FileDetailModelList.Where(x => x.LineIdentifier == this.ReadOnlyModel.LineIdentifier).ToList();
+            var siblings = ((MainViewModel)this.ParentViewModel).FileDataModel.FileDetailModelList.Where(x => x.LineIdentifier == this.ReadOnlyModel.LineIdentifier).ToList();
 
             // remove the model in the datas in memory
             var detail = ((MainViewModel)this.ParentViewModel).FileDataModel.FileDetailModelList.Single(x => x.Equals(this.Model));
-            detailTemp.Remove(detail);
+            siblings.Remove(detail);
             ((MainViewModel)this.ParentViewModel).FileDataModel.FileDetailModelList.Remove(detail);
 
             // For file types other than "MAE", each line after the deleted one moves down one
@@ -245,9 +245,9 @@ namespace Belmetia.UI.ViewModels
             
             // Lines still sharing the deleted identifier have their errors rebuilt once the
             // deleted line is gone.
-            foreach (var detail2 in detailTemp)
+            foreach (var sibling in siblings)
             {
-                ((MainViewModel)this.ParentViewModel).Update(detail2);
+                ((MainViewModel)this.ParentViewModel).Update(sibling);
             }
 
             this.Model.ModelIsUnchanged();
@@ -306,14 +306,13 @@ namespace Belmetia.UI.ViewModels
 
                     if (id == lineId && ((MainViewModel)this.ParentViewModel).Active == typeof(FileDetailErrorsViewModel))
                     {
-                        var test = ((MainViewModel)this.ParentViewModel).GetListCopy().ToList();
-                        test = test.Where(x => ((FileDetailErrorsModel)x).UnderlyingModel.Equals(this.Model)).ToList();
-                        if (test.Count > 0)
+                        var ownErrors = ((MainViewModel)this.ParentViewModel).GetListCopy().Where(x => ((FileDetailErrorsModel)x).UnderlyingModel.Equals(this.Model)).ToList();
+                        if (ownErrors.Count > 0)
                         {
                             // Example: own error IDs 7, 4, 9 give minID 4, and any same-line entry
                             // with ID 3 makes this not first.
-                            long minID = test[0].ID;
-                            foreach (var err in test)
+                            long minID = ownErrors[0].ID;
+                            foreach (var err in ownErrors)
                             {
                                 if (minID > err.ID)
                                 {
@@ -363,13 +362,13 @@ namespace Belmetia.UI.ViewModels
 
                     if (id == lineId && ((MainViewModel)this.ParentViewModel).Active == typeof(FileDetailErrorsViewModel))
                     {
-                        var test = ((MainViewModel)this.ParentViewModel).GetListCopy().Where(x => ((FileDetailErrorsModel)x).UnderlyingModel.Equals(this.Model)).ToList();
-                        if (test.Count > 0)
+                        var ownErrors = ((MainViewModel)this.ParentViewModel).GetListCopy().Where(x => ((FileDetailErrorsModel)x).UnderlyingModel.Equals(this.Model)).ToList();
+                        if (ownErrors.Count > 0)
                         {
                             // Example: own error IDs 7, 4, 9 give maxID 9, and a same-line entry
                             // with ID 12 makes this not last.
-                            long maxID = test[0].ID;
-                            foreach (var err in test)
+                            long maxID = ownErrors[0].ID;
+                            foreach (var err in ownErrors)
                             {
                                 if (maxID < err.ID)
                                 {

@@ -68,12 +68,12 @@ namespace Belmetia.UI.ViewModels
             // Records are grouped on a loose key: the last name without accents and lowercased,
             // the first name cut at the first space or hyphen, and the exact birth date and town.
             // Excluded records still take part in the grouping.
-            var potentialDupplicates = Model.FileDetailModelList
+            var potentialDuplicates = Model.FileDetailModelList
                 .GroupBy(x => new { lastName = getLastNameForComparaison(x.ManagedLastName), firstName = getFirstNameForComparaison(x.ManagedFirstName), x.ManagedBirthDate, x.ManagedTownOfBirth })
                 .Where(g => g.Skip(1).Any())
                 .ToList();
 
-            foreach (var duplicateGroup in potentialDupplicates)
+            foreach (var duplicateGroup in potentialDuplicates)
             {
                 // This query is deferred, so it runs again for each Count and First call and for
                 // each row built in the inner loop.
