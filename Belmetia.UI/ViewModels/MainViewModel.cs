@@ -376,7 +376,7 @@ namespace Belmetia.UI.ViewModels
             // is ZipMax.
             string ZipMin = "00000";
             string ZipMax = "99999";
-            List<string> extremas = new List<string>{ "99999", "00000" };
+            List<string> extremas = new List<string>{ ZipMax, ZipMin };
             List<string> shortExtremas = new List<string>{ "999", "000" };
             // Identifiers are renumbered from 1 in list order through IntToAlphabet, so the first
             // model gets the value for 1. Files of type "MAE" keep the identifiers they were
@@ -427,13 +427,13 @@ namespace Belmetia.UI.ViewModels
                 {
                     if (model.ManagedHomeAddressCountry == ZipMax) // étranger
                     {
-                        if (model.ManagedHomeAddressTown == "99999") model.ManagedHomeAddressTown = "";
-                        if (model.ManagedHomeAddressCity == "99999") model.ManagedHomeAddressCity = "";
+                        if (model.ManagedHomeAddressTown == ZipMax) model.ManagedHomeAddressTown = "";
+                        if (model.ManagedHomeAddressCity == ZipMax) model.ManagedHomeAddressCity = "";
                     }
                     else // france
                     {
-                        model.ManagedHomeAddressTown = "00000";
-                        model.ManagedHomeAddressCity = "00000";
+                        model.ManagedHomeAddressTown = ZipMin;
+                        model.ManagedHomeAddressCity = ZipMin;
                     }
                 }
 
@@ -454,8 +454,8 @@ namespace Belmetia.UI.ViewModels
                     }
                     else // france
                     {
-                        model.ManagedResidenceAddressTown = "00000";
-                        model.ManagedResidenceAddressCity = "00000";
+                        model.ManagedResidenceAddressTown = ZipMin;
+                        model.ManagedResidenceAddressCity = ZipMin;
                     }
                 }
                 #endregion
